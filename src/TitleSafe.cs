@@ -9,11 +9,12 @@ namespace ArcaneBrawlers
         RenderTarget2D rt;
         GraphicsDevice graphics;
         SpriteBatch sb;
-        ResolveTexture2D tex;
+        Texture2D tex;
+        Color[] frame;
 
         /// <summary>
         /// w and h set the size of the resolve texture and must match the back buffer for
-        /// ResolveBackBuffer to work.
+        /// GetBackBufferData to work.
         /// </summary>
         public TitleSafe(Game game, int w, int h)
             : base(game)
@@ -23,8 +24,9 @@ namespace ArcaneBrawlers
             safeArea = game.GraphicsDevice.Viewport.TitleSafeArea;
             sb = new SpriteBatch(game.GraphicsDevice);
             rt = new RenderTarget2D(game.GraphicsDevice,
-                w, h, 1, SurfaceFormat.Color);
-            tex = new ResolveTexture2D(graphics, w, h, 1, SurfaceFormat.Color);
+                w, h, false, SurfaceFormat.Color, DepthFormat.None);
+            tex = new Texture2D(graphics, w, h, false, SurfaceFormat.Color);
+            frame = new Color[w * h];
         }
 
         public override void Initialize()
@@ -40,10 +42,11 @@ namespace ArcaneBrawlers
         public override void Draw(GameTime gameTime)
         {
             // The render target must be cleared before the back buffer can be resolved.
-            graphics.SetRenderTarget(0, null);
+            graphics.SetRenderTarget(null);
 
-            graphics.ResolveBackBuffer(tex, 0);
-            sb.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.None);
+            graphics.GetBackBufferData(frame);
+            tex.SetData(frame);
+            sb.Begin(SpriteSortMode.Deferred, BlendState.Opaque);
             // Clearing to black fills the border outside the safe area after the frame has been
             // copied into tex.
             graphics.Clear(Color.Black);

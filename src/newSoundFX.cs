@@ -17,6 +17,8 @@ namespace ArcaneBrawlers
 
         public static void LoadContent(ContentManager c)
         {
+            content = c;
+            sounds = new Dictionary<string, SoundEffect>();
         }
 
         //give the sound a name (ex: "bolt") that you use to call it, and the path to it

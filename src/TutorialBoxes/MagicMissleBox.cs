@@ -2,6 +2,7 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using ArcaneBrawlers.menuClasses;
 
 namespace ArcaneBrawlers.TutorialBoxes
 {

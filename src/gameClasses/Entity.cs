@@ -20,9 +20,9 @@ namespace ArcaneBrawlers.gameClasses
         private Vector2 velocity;
         private EntityType type;
         /// <summary>
-        /// a is a random number generator
+        /// rand is a random number generator
         /// </summary>
-        protected Random a;
+        protected Random rand;
         public bool isAlive;
 
         public Vector2 Position { get => position; set => position = value; }
@@ -33,7 +33,7 @@ namespace ArcaneBrawlers.gameClasses
             type = t;
             // Each entity makes its own Random seeded from the clock, so entities created in the
             // same tick can produce the same sequence.
-            a = new Random();
+            rand = new Random();
         }
 
         public virtual void Update(GameTime gameTime, List<Entity> entities)

@@ -386,12 +386,12 @@ namespace ArcaneBrawlers.gameClasses
             temp *= mrng;
             temp += Position;
 
-            if (temp.X > ScreenManager.cWidth)
-                temp.X = ScreenManager.cWidth - temp.X + ScreenManager.cWidth;
+            if (temp.X > GameStateManager.width)
+                temp.X = GameStateManager.width - temp.X + GameStateManager.width;
             if (temp.X < 0)
                 temp.X = -temp.X;
-            if (temp.Y > ScreenManager.cHeight)
-                temp.Y = ScreenManager.cHeight - temp.Y + ScreenManager.cHeight;
+            if (temp.Y > GameStateManager.height)
+                temp.Y = GameStateManager.height - temp.Y + GameStateManager.height;
             if (temp.Y < 0)
                 temp.Y = -temp.Y;
             return temp;
@@ -450,26 +450,26 @@ namespace ArcaneBrawlers.gameClasses
         public Vector2 randomPoint()
         {
             // Keeps a 25 unit margin, 40 on the right edge.
-            return new Vector2(rand.Next(25, ScreenManager.cWidth - 40), rand.Next(25, ScreenManager.cHeight - 25));
+            return new Vector2(rand.Next(25, GameStateManager.width - 40), rand.Next(25, GameStateManager.height - 25));
         }
 
         //returns a random point in the world that is atleast 300 units away from the input Vector2
         public Vector2 randomPoint(Vector2 avoid)
         {
-            Vector2 randomPoint = new Vector2(rand.Next(25, ScreenManager.cWidth - 40), rand.Next(25, ScreenManager.cHeight - 25));
+            Vector2 randomPoint = new Vector2(rand.Next(25, GameStateManager.width - 40), rand.Next(25, GameStateManager.height - 25));
 
             // Redraws until the point is at least 300 units away; this never ends if no point in
             // the arena is that far.
             while (Vector2.Distance(randomPoint, avoid) < 300f)
             {
-                randomPoint = new Vector2(rand.Next(25, ScreenManager.cWidth - 40), rand.Next(25, ScreenManager.cHeight - 25));
+                randomPoint = new Vector2(rand.Next(25, GameStateManager.width - 40), rand.Next(25, GameStateManager.height - 25));
             }
             return randomPoint;
         }
 
         private bool onScreen(Vector2 point)
         {
-            return (point.X > 0 && point.X < ScreenManager.cWidth && point.Y > 0 && point.Y < ScreenManager.cHeight);
+            return (point.X > 0 && point.X < GameStateManager.width && point.Y > 0 && point.Y < GameStateManager.height);
         }
 
         //determines if a projectile is near it and alters it's velocity

@@ -10,7 +10,6 @@ using ArcaneBrawlers.gameClasses;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
 
 namespace ArcaneBrawlers.menuClasses
 {
@@ -180,7 +179,7 @@ namespace ArcaneBrawlers.menuClasses
         private void CreateJoinScreen()
         {
 
-            JoinScreen js = new JoinScreen(content.Load<Texture2D>("pane0"), content.Load<Texture2D>("ui/frame_corner"), font, TransitionType.wipe, 1280, 720, "join");
+            JoinScreen js = new JoinScreen(content.Load<Texture2D>("pane0"), content.Load<Texture2D>("UI/frame_corner"), font, TransitionType.wipe, 1280, 720, "join");
             js.TransState = TransitionState.OffScreen; 
             screens.Add(js);
 

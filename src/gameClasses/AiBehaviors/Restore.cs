@@ -20,7 +20,7 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
             closestMage = Closestentities; 
         }
         /// <summary>
-        /// Counts active HOT effects with a negative Amount. There is enough healing when three or
+        /// Counts active DoT effects with a negative Amount (heals over time). There is enough healing when three or
         /// more are active or health is above 40.
         /// </summary>
         public bool sufficientHeals()
@@ -28,7 +28,7 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
             healCount = 0; 
             foreach (Effect e in bot.Effects)
             {
-                if (e.Type == SpellType.HOT && e.Amount < 0) healCount++;
+                if (e.Type == EffectType.DoT && e.Amount < 0) healCount++;
             }
             if ((healCount >= 3) || bot.Health > 40) return true;  
             return false; 
