@@ -12,7 +12,7 @@ namespace ArcaneBrawlers.Spells
             entityManager = e;
             owner = o;
             elements = new List<ElementType>();
-            elements.Add(ElementType.Water);
+            elements.Add(ElementType.Fire);
             elements.Add(ElementType.Water);
             texture = t;
         }

@@ -21,7 +21,7 @@ namespace ArcaneBrawlers.Spells
             entityManager = e;
             owner = o;
             elements = new List<ElementType>();
-            elements.Add(ElementType.Earth);
+            elements.Add(ElementType.Water);
             texture = t;
             this.rotation = rotation;
             this.vel = vel;

@@ -1490,7 +1490,7 @@ namespace ArcaneBrawlers.gameClasses
                         }
                         else if (i == 2)
                         {
-                            spellList.Add(new RingOfFire(this, TextureLoader.SpellTextures.ElementAt(5), entityManager),
+                            spellList.Add(new RingOfFire(this, TextureLoader.SpellTextures.ElementAt(9), entityManager),
                                 TextureLoader.SpellTextures.ElementAt(9));
                             elements.Clear();
                         }

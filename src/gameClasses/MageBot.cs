@@ -126,9 +126,11 @@ namespace ArcaneBrawlers.gameClasses
                         behavior.kill();
                 }
 
-                // A dead behavior is cleared so a new one is chosen on the next frame.
+                // A dead behavior gets its parting call, then is cleared so a new one is chosen
+                // on the next frame.
                 if (behavior.dead())
                 {
+                    behavior.onBehaviorKill();
                     behavior = null;
                 }
 

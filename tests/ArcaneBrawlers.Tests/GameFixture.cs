@@ -63,6 +63,8 @@ namespace ArcaneBrawlers.Tests
 
         public T Run<T>(Func<T> f)
         {
+            if (Thread.CurrentThread == thread)
+                return f();
             T result = default(T);
             Exception error = null;
             var done = new ManualResetEventSlim();
