@@ -52,9 +52,9 @@ namespace ArcaneBrawlers.Spells
                     if(dist < 25)
                     {
                         Mage temp = (Mage) entity;
-                        // && binds tighter than ||, so this reads as (not owner and not yet
-                        // applied) or (same team, not -1).
-                        if((temp != owner) && (!applied) || ((temp.teamNum==owner.teamNum)&&(!(temp.teamNum==-1))))
+                        // Burns the first mage other than the owner once, sparing the owner's
+                        // team mates; a teamNum of -1 means no team.
+                        if((temp != owner) && (!applied) && ((temp.teamNum!=owner.teamNum)||(temp.teamNum==-1)))
                         {
                             temp.addEffect(new Effect(3, EffectType.DoT, 3, 3000), elementList, owner);
                             applied = true;

@@ -116,6 +116,14 @@ namespace ArcaneBrawlers.Tests
             return t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).GetValue(o);
         }
 
+        public static void SetField(object o, string name, object value)
+        {
+            Type t = o.GetType();
+            while (t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+                t = t.BaseType;
+            t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+        }
+
         public void Dispose()
         {
             if (thread.IsAlive)
