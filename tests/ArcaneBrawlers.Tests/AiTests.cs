@@ -31,5 +31,29 @@ namespace ArcaneBrawlers.Tests
                 Assert.False(restore.sufficientHeals());
             });
         }
+
+        class Probe : Behavior
+        {
+            public bool told;
+            public Probe(MageBot bot) : base(bot) { }
+            public override void onBehaviorKill() { told = true; }
+        }
+
+        [Fact]
+        public void AFinishedBehaviourGetsItsPartingCallBeforeTheBotPicksAnother()
+        {
+            game.Run(() =>
+            {
+                GamePlayScreen.rand = new System.Random(1);
+                var bot = new MageBot(new Vector2(300, 300), PlayerIndex.Two, SinglePlayerDifficulty.Easy);
+                bot.LoadContent();
+                var probe = new Probe(bot);
+                bot.behavior = probe;
+                probe.kill();
+                bot.Update(new GameTime(), new List<Entity> { bot });
+                Assert.True(probe.told);
+                Assert.NotSame(probe, bot.behavior);
+            });
+        }
     }
 }
