@@ -108,6 +108,17 @@ namespace ArcaneBrawlers.Tests
             return Run(() => GameStateManager.screens.FirstOrDefault(s => s.title == title));
         }
 
+        public MenuScreen Menu(string title)
+        {
+            return (MenuScreen)Screen(title);
+        }
+
+        /// <summary>Picks a menu entry as A or Enter would.</summary>
+        public void Choose(string screen, string item)
+        {
+            Run(() => Menu(screen).items.First(i => i.text == item).selectEntry());
+        }
+
         public static object Field(object o, string name)
         {
             Type t = o.GetType();

@@ -13,13 +13,6 @@ namespace ArcaneBrawlers.Tests
         readonly GameFixture game;
         public MatchTests(GameFixture game) { this.game = game; }
 
-        MenuScreen Menu(string title) { return (MenuScreen)game.Screen(title); }
-
-        void Choose(string screen, string item)
-        {
-            game.Run(() => Menu(screen).items.First(i => i.text == item).selectEntry());
-        }
-
         GamePlayScreen StartedMatch()
         {
             var match = (GamePlayScreen)game.Screen("game");
@@ -44,8 +37,8 @@ namespace ArcaneBrawlers.Tests
         [Fact]
         public void PracticeMatchEndsOnTheWinScreenThenRematchesAndLeaves()
         {
-            Choose("singlePlayer", "Easy");
-            Choose("NumOfBots", "Two");
+            game.Choose("singlePlayer", "Easy");
+            game.Choose("NumOfBots", "Two");
             StartedMatch();
             Assert.Equal(2, game.Run(() => EntityManager.Mages.OfType<MageBot>().Count()));
             Assert.Equal(3, EntityManager.Mages.Count);
@@ -74,7 +67,7 @@ namespace ArcaneBrawlers.Tests
             var join = (JoinScreen)game.Screen("join");
             game.Run(() =>
             {
-                GameStateManager.ActivateMenu(Menu("gamemode").items.First(i => i.text == "Free For All"), new BSargs("join"));
+                GameStateManager.ActivateMenu(game.Menu("gamemode").items.First(i => i.text == "Free For All"), new BSargs("join"));
                 JoinScreen.players[0] = 1;
                 JoinScreen.players[2] = 1;
                 join.join(PlayerIndex.One);
@@ -101,7 +94,7 @@ namespace ArcaneBrawlers.Tests
             var tss = (TeamSelectionScreen)game.Screen("teamSelection");
             game.Run(() =>
             {
-                GameStateManager.ActivateMenu(Menu("gamemode").items.First(i => i.text == "Brawl"), new BSargs("teamSelection"));
+                GameStateManager.ActivateMenu(game.Menu("gamemode").items.First(i => i.text == "Brawl"), new BSargs("teamSelection"));
                 ((TeamSelectionItem)GameFixture.Field(tss, "one")).selection = teamChoice.Red;
                 ((TeamSelectionItem)GameFixture.Field(tss, "two")).selection = teamChoice.Red;
                 ((TeamSelectionItem)GameFixture.Field(tss, "three")).selection = teamChoice.Blue;
@@ -120,21 +113,21 @@ namespace ArcaneBrawlers.Tests
         [Fact]
         public void PauseOpensThePauseMenuAndResumeReturnsToTheMatch()
         {
-            Choose("singlePlayer", "Easy");
-            Choose("NumOfBots", "One");
+            game.Choose("singlePlayer", "Easy");
+            game.Choose("NumOfBots", "One");
             var match = StartedMatch();
             game.Run(() => match.paused = true);
             game.WaitFor(() => game.Screen("pause").TransState == TransitionState.OnScreen, 30);
             Assert.False(match.IsActive);
 
-            Choose("pause", "Resume");
+            game.Choose("pause", "Resume");
             game.Frames(2);
             Assert.True(match.IsActive);
             Assert.False(match.paused);
 
             game.Run(() => { match.paused = true; });
             game.WaitFor(() => game.Screen("pause").TransState == TransitionState.OnScreen, 30);
-            Choose("pause", "Quit");
+            game.Choose("pause", "Quit");
             Assert.Null(game.Screen("game"));
         }
     }

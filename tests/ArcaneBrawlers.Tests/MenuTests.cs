@@ -17,13 +17,6 @@ namespace ArcaneBrawlers.Tests
         readonly GameFixture game;
         public MenuTests(GameFixture game) { this.game = game; }
 
-        MenuScreen Menu(string title) { return (MenuScreen)game.Screen(title); }
-
-        void Choose(string screen, string item)
-        {
-            game.Run(() => Menu(screen).items.First(i => i.text == item).selectEntry());
-        }
-
         string[] Boxes(Tutorial tut)
         {
             return ((LinkedList<TutorialBox>)GameFixture.Field(tut, "list")).Select(b => b.GetType().Name).ToArray();
@@ -32,7 +25,7 @@ namespace ArcaneBrawlers.Tests
         [Fact]
         public void BasicTutorialRunsItsBoxesInOrderAndBackLeaves()
         {
-            Choose("tutorialSelection", "Basic");
+            game.Choose("tutorialSelection", "Basic");
             Tutorial tut = game.Game.tutorial;
             Assert.True(tut.isActive);
             Assert.Equal(new[] { "WelcomeBox", "MoveBox", "MagicMissleBox", "HudBox", "HudBoxPart2", "FireBoltLoadBox",
@@ -53,7 +46,7 @@ namespace ArcaneBrawlers.Tests
         [Fact]
         public void AdvancedTutorialEndsOnTheMainMenu()
         {
-            Choose("tutorialSelection", "Advanced");
+            game.Choose("tutorialSelection", "Advanced");
             Tutorial tut = game.Game.tutorial;
             Assert.Equal(new[] { "AdvWelcomeBox", "SpellCombosBox", "SpellChainBox", "UpTo5SpellsBox", "NoMagicMisslesBox",
                 "HotKeySpellBox", "DPadBox", "DPadRightBox", "EndOfAdvBox" }, Boxes(tut));
@@ -91,7 +84,7 @@ namespace ArcaneBrawlers.Tests
         public void SpellListReturnsToHelpOrToThePauseHelp()
         {
             var list = (SpellListScreen)game.Screen("spellList");
-            Choose("Help", "Spell List");
+            game.Choose("Help", "Spell List");
             Assert.Equal("Help", GameFixture.Field(list, "returnName"));
             Assert.NotEqual(TransitionState.OffScreen, list.TransState);
 
@@ -101,17 +94,17 @@ namespace ArcaneBrawlers.Tests
             Assert.Equal(21, items.Count);
             Assert.All(items, i => Assert.Contains(boxes, b => b.title == i.title));
 
-            Choose("singlePlayer", "Easy");
-            Choose("NumOfBots", "One");
-            Choose("PauseHelp", "Spell List");
+            game.Choose("singlePlayer", "Easy");
+            game.Choose("NumOfBots", "One");
+            game.Choose("PauseHelp", "Spell List");
             Assert.Equal("PauseHelp", GameFixture.Field(list, "returnName"));
-            game.Run(() => GameStateManager.ActivateMenu(Menu("pause").items.First(i => i.text == "Quit"), new BSargs("mainmenu")));
+            game.Run(() => GameStateManager.ActivateMenu(game.Menu("pause").items.First(i => i.text == "Quit"), new BSargs("mainmenu")));
         }
 
         [Fact]
         public void VolumesRiseInStepsOfTenUpToAHundredAndReachTheSoundBanks()
         {
-            var options = Menu("Options");
+            var options = game.Menu("Options");
             menuItem sfx = options.items.First(i => i.actionTitle == "SoundFX");
             menuItem music = options.items.First(i => i.actionTitle == "MusicVol");
             game.Run(() => { GameStateManager.sfxVol = 80; GameStateManager.mVol = 0; });
@@ -139,7 +132,7 @@ namespace ArcaneBrawlers.Tests
             // Run on one game frame, so the flag is taken back before the manager acts on it.
             bool set = game.Run(() =>
             {
-                Menu("mainmenu").items.First(i => i.text == "Exit").selectEntry();
+                game.Menu("mainmenu").items.First(i => i.text == "Exit").selectEntry();
                 bool value = (bool)exiting.GetValue(null);
                 exiting.SetValue(null, false);
                 return value;
