@@ -74,8 +74,12 @@ namespace ArcaneBrawlers.Tests
                 catch (Exception e) { error = e; }
                 done.Set();
             });
-            if (!done.Wait(TimeSpan.FromSeconds(60)))
-                throw new TimeoutException("the game thread did not run the work", failure);
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done.Wait(100))
+            {
+                if (!thread.IsAlive || DateTime.Now > end)
+                    throw new TimeoutException("the game thread did not run the work", failure);
+            }
             if (error != null)
                 throw new Exception("on the game thread", error);
             return result;

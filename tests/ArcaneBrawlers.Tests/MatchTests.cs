@@ -111,6 +111,36 @@ namespace ArcaneBrawlers.Tests
         }
 
         [Fact]
+        public void EverySpellCastsAndPlaysOutInAMatch()
+        {
+            game.Choose("singlePlayer", "Hard");
+            game.Choose("NumOfBots", "One");
+            StartedMatch();
+            Mage player = EntityManager.Mages.First(m => !(m is MageBot));
+            var elements = new[] { ElementType.Earth, ElementType.Fire, ElementType.Water, ElementType.Air };
+            var casts = new List<ElementType[]> { new ElementType[0] };
+            casts.AddRange(elements.Select(e => new[] { e }));
+            casts.AddRange(elements.SelectMany(a => elements.Select(b => new[] { a, b })));
+            foreach (ElementType[] cast in casts)
+            {
+                game.Run(() =>
+                {
+                    foreach (Mage m in EntityManager.Mages)
+                        m.Health = 100;
+                    player.clearElements();
+                    foreach (ElementType e in cast)
+                        player.addElement(e);
+                    player.fire(cast.Length == 0 ? -5 : 0, new GameTime());
+                });
+                game.Frames(10);
+                game.Run(() => player.fire(1, new GameTime()));
+                game.Frames(20);
+            }
+            Assert.NotNull(game.Screen("game"));
+            game.Run(() => GameStateManager.ActivateMenu(game.Screen("game"), new BSargs("mainmenu")));
+        }
+
+        [Fact]
         public void PauseOpensThePauseMenuAndResumeReturnsToTheMatch()
         {
             game.Choose("singlePlayer", "Easy");

@@ -20,8 +20,8 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
             closestMage = Closestentities; 
         }
         /// <summary>
-        /// Counts active DoT effects with a negative Amount (heals over time). There is enough healing when three or
-        /// more are active or health is above 40.
+        /// Counts active DoT effects with a negative Amount, that is heals over time. There is
+        /// enough healing when three or more are active or health is above 40.
         /// </summary>
         public bool sufficientHeals()
         {
