@@ -42,8 +42,18 @@ namespace ArcaneBrawlers.Tests
                     m.addElement(pair.Key.Item1);
                     m.addElement(pair.Key.Item2);
                     Assert.NotNull(m.fire(-1, new GameTime()));
+                    var queue = (Dictionary<Spell, Microsoft.Xna.Framework.Graphics.Texture2D>)GameFixture.Field(m, "spellList");
+                    queue.Clear();
+                    m.fire(2, new GameTime());
+                    Spell queued = queue.Single().Key;
+                    m.addElement(pair.Key.Item1);
+                    m.addElement(pair.Key.Item2);
                     m.fire(3, new GameTime());
-                    Assert.Equal(pair.Value, GameFixture.Field(m, "hotkeySpell").GetType().Name);
+                    Spell hotkey = (Spell)GameFixture.Field(m, "hotkeySpell");
+                    Assert.Equal(pair.Value, hotkey.GetType().Name);
+                    Assert.Equal(pair.Value, queued.GetType().Name);
+                    // Queued or hotkeyed, a spell carries the same texture.
+                    Assert.True(ReferenceEquals(GameFixture.Field(hotkey, "texture"), GameFixture.Field(queued, "texture")), pair.Value);
 
                     m.clearElements();
                     m.eMana = m.fMana = m.wMana = m.aMana = 100;
