@@ -123,20 +123,22 @@ namespace ArcaneBrawlers.Tests
             Run(() => Menu(screen).items.First(i => i.text == item).selectEntry());
         }
 
+        static FieldInfo FindField(Type t, string name)
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+            while (t.GetField(name, any) == null)
+                t = t.BaseType;
+            return t.GetField(name, any);
+        }
+
         public static object Field(object o, string name)
         {
-            Type t = o.GetType();
-            while (t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static) == null)
-                t = t.BaseType;
-            return t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).GetValue(o);
+            return FindField(o.GetType(), name).GetValue(o);
         }
 
         public static void SetField(object o, string name, object value)
         {
-            Type t = o.GetType();
-            while (t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-                t = t.BaseType;
-            t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+            FindField(o.GetType(), name).SetValue(o, value);
         }
 
         public void Dispose()

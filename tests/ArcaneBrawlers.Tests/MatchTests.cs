@@ -67,7 +67,7 @@ namespace ArcaneBrawlers.Tests
             var join = (JoinScreen)game.Screen("join");
             game.Run(() =>
             {
-                GameStateManager.ActivateMenu(game.Menu("gamemode").items.First(i => i.text == "Free For All"), new BSargs("join"));
+                game.Choose("gamemode", "Free For All");
                 JoinScreen.players[0] = 1;
                 JoinScreen.players[2] = 1;
                 join.join(PlayerIndex.One);
@@ -94,7 +94,7 @@ namespace ArcaneBrawlers.Tests
             var tss = (TeamSelectionScreen)game.Screen("teamSelection");
             game.Run(() =>
             {
-                GameStateManager.ActivateMenu(game.Menu("gamemode").items.First(i => i.text == "Brawl"), new BSargs("teamSelection"));
+                game.Choose("gamemode", "Brawl");
                 ((TeamSelectionItem)GameFixture.Field(tss, "one")).selection = teamChoice.Red;
                 ((TeamSelectionItem)GameFixture.Field(tss, "two")).selection = teamChoice.Red;
                 ((TeamSelectionItem)GameFixture.Field(tss, "three")).selection = teamChoice.Blue;

@@ -98,7 +98,7 @@ namespace ArcaneBrawlers.Tests
             game.Choose("NumOfBots", "One");
             game.Choose("PauseHelp", "Spell List");
             Assert.Equal("PauseHelp", GameFixture.Field(list, "returnName"));
-            game.Run(() => GameStateManager.ActivateMenu(game.Menu("pause").items.First(i => i.text == "Quit"), new BSargs("mainmenu")));
+            game.Choose("pause", "Quit");
         }
 
         [Fact]
