@@ -15,10 +15,11 @@ namespace ArcaneBrawlers
         static bool[] lastDown = null;
         private static string[] masterKeys = new string[0];
         static bool[] lastDownKeys = null;
+        private static string[] keyNames = new string[0];
 
         /// <summary>
-        /// Must run before either isPressed overload, since they index lastDown without a null
-        /// check.
+        /// Must run before either isPressed overload or isKeyPressed, since they index lastDown
+        /// and lastDownKeys without a null check.
         /// </summary>
         public static void init()
         {
@@ -40,6 +41,13 @@ namespace ArcaneBrawlers
                 masterKeys[i] = names[i].ToString();
                 lastDown[i] = false;
             }
+
+            // Keys get a name table of their own, so each key has one slot in lastDownKeys.
+            System.Enum[] keys = GetEnumValues(typeof(Keys));
+            keyNames = new string[keys.Length];
+            lastDownKeys = new bool[keys.Length];
+            for (int i = 0; i < keys.Length; i++)
+                keyNames[i] = keys[i].ToString();
         }
 
         public static Enum[] GetEnumValues(Type enumType)
@@ -86,7 +94,9 @@ namespace ArcaneBrawlers
             }
 
             // Every signed-in gamer shares one lastDown slot per button, so one pad still holding
-            // the button blocks a fresh press from another.
+            // the button blocks a fresh press from another. The slot clears only once no pad
+            // holds the button.
+            bool held = false;
             foreach (SignedInGamer g in Gamer.SignedInGamers)
             {
                GamePadState gps = GamePad.GetState(g.PlayerIndex);
@@ -96,6 +106,7 @@ namespace ArcaneBrawlers
 
                    if (gps.IsButtonDown(button))
                    {
+                       held = true;
                        if (!lastDown[index])
                        {
                            pressed = true;
@@ -112,12 +123,10 @@ namespace ArcaneBrawlers
                        }
                        
                    }
-                   else
-                   {
-                       lastDown[index] = false;
-                   }
                }
             }
+            if (!held)
+                lastDown[index] = false;
 
             return pressed;
         }
@@ -166,14 +175,15 @@ namespace ArcaneBrawlers
         #region Keyboard Shit
 
         /// <summary>
-        /// lastDownKeys is never allocated here and keys are looked up in the button name table.
+        /// True only on the call where the key goes down; init allocates lastDownKeys and the key
+        /// name table.
         /// </summary>
         static public bool isKeyPressed(Keys button)
         {
             bool pressed = false;
             int index = (int)button;
 
-            string[] names = masterKeys;
+            string[] names = keyNames;
 
             for (int i = 0; i < lastDownKeys.Length; i++)
             {

@@ -139,10 +139,9 @@ namespace ArcaneBrawlers
         {
             KeyboardState ks = Keyboard.GetState();
 
-            if (ks.IsKeyDown(Keys.D))
+            if (MenuInput.isKeyPressed(Keys.D))
             {
-                // This flips on every frame the key is held, so a long press can leave debugging
-                // in either state.
+                // This flips once per press of the key, however long it is held.
                 debugging = !debugging;
             }
             

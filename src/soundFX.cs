@@ -87,18 +87,18 @@ namespace ArcaneBrawlers
 
         public static void playRandomBattleMusic()
         {
-            // Appends four more songs on every call, so the list grows each time this runs.
-            for (int i = 1; i < 5; i++)
+            // Adds only what init left missing of the four songs, so the list stays at four; a
+            // used song gets a fresh cue when it is played again.
+            for (int i = battleSongs.Count + 1; i < 5; i++)
             {
                 battleSongs.Add(new BattleSong("battlemusic" + (i), sound));
             }
             int randomIndex=1;
             BattleSong wasActive = activeSong;
-            // Loops until it picks a song other than the one playing. Next(1, Count) never returns
-            // index 0.
+            // Loops until it picks a song other than the one playing.
             while (wasActive == activeSong || activeSong == null)
             {
-                randomIndex = rand.Next(1, battleSongs.Count);
+                randomIndex = rand.Next(0, battleSongs.Count);
                 activeSong = battleSongs.ElementAt(randomIndex);
             }
             
@@ -113,7 +113,8 @@ namespace ArcaneBrawlers
             // if stopped, play
             if (activeSong.song.IsStopped || activeSong.song.IsPrepared)
             {
-                // If Play throws because the cue was already used, it falls back to Resume.
+                // If Play throws because the cue was already used, a fresh cue for the song is
+                // played instead.
                 try
                 {
                     activeSong.song.Play();
@@ -121,7 +122,8 @@ namespace ArcaneBrawlers
                 }
                 catch
                 {
-                    activeSong.song.Resume();
+                    activeSong.song = sound.GetCue(activeSong.title);
+                    activeSong.song.Play();
                 }
                 return;
             }
@@ -138,9 +140,12 @@ namespace ArcaneBrawlers
                     activeSong.song.Resume();
                 }
 
-                // if stopped, play
+                // if stopped, play; a stopped cue cannot be played again, so it is replaced by
+                // a fresh one
                 if (activeSong.song.IsStopped || activeSong.song.IsPrepared)
                 {
+                    if (activeSong.song.IsStopped)
+                        activeSong.song = sound.GetCue(activeSong.title);
                     activeSong.song.Play();
                     activeSong.song.Resume();
                     return;

@@ -34,13 +34,12 @@ namespace ArcaneBrawlers.TutorialBoxes
             // Checked before this frame's input, so completion shows up one frame after both flags
             // are set.
             if (looked && moved) { Completed = true; }
-            // Only a push up and to the right (both axes positive) counts; other directions never
-            // set the flag.
-            if (gs.ThumbSticks.Left.X > 0.0f && gs.ThumbSticks.Left.Y > 0.0f)
+            // A push of either stick in any direction sets its flag.
+            if (gs.ThumbSticks.Left != Vector2.Zero)
             {
                 moved = true;
             }
-            if (gs.ThumbSticks.Right.X > 0.0f && gs.ThumbSticks.Right.Y > 0.0f)
+            if (gs.ThumbSticks.Right != Vector2.Zero)
             {
                 looked = true;
             }

@@ -10,7 +10,7 @@ namespace ArcaneBrawlers.TutorialBoxes
     public class HudBox : TutorialBox
     {
         Texture2D arrow;
-        float scale = 1;
+        float scale = .75f;
         bool growing = false;
         int i = 0;
 

@@ -564,7 +564,7 @@ namespace ArcaneBrawlers.menuClasses
             sfx.assignAction(new EventHandler<BSargs>(ActivateMenu));
             ms.addItem(sfx);
 
-            menuItem mus = new menuItem(content.Load<Texture2D>("UI/volumeItem"), tutFont, ""+ sfxVol, new Vector2(0.7f, 0.55f), true, menuItem.behavior.growSmall);
+            menuItem mus = new menuItem(content.Load<Texture2D>("UI/volumeItem"), tutFont, ""+ mVol, new Vector2(0.7f, 0.55f), true, menuItem.behavior.growSmall);
             mus.actionTitle = "MusicVol";
             mus.assignAction(new EventHandler<BSargs>(mvolUp));
             mus.assignAction(new EventHandler<BSargs>(ActivateMenu));
@@ -784,7 +784,7 @@ namespace ArcaneBrawlers.menuClasses
             sfx.assignAction(new EventHandler<BSargs>(ActivateMenu));
             ms.addItem(sfx);
 
-            menuItem mus = new menuItem(content.Load<Texture2D>("UI/volumeItem"), tutFont, "" + sfxVol, new Vector2(0.7f, 0.55f), true, menuItem.behavior.growSmall);
+            menuItem mus = new menuItem(content.Load<Texture2D>("UI/volumeItem"), tutFont, "" + mVol, new Vector2(0.7f, 0.55f), true, menuItem.behavior.growSmall);
             mus.actionTitle = "MusicVol";
             mus.assignAction(new EventHandler<BSargs>(mvolUp));
             mus.assignAction(new EventHandler<BSargs>(ActivateMenu));

@@ -270,6 +270,10 @@ namespace ArcaneBrawlers.menuClasses
                     case TransitionState.In:
                         pos.Y = TransProgress * GameStateManager.height - GameStateManager.height;
                         break;
+                    case TransitionState.OffScreen:
+                        // Parked below the screen with the background.
+                        pos.Y = GameStateManager.height + 200;
+                        break;
                     case TransitionState.Out:
                         pos.Y = -(TransProgress * GameStateManager.height) + GameStateManager.height;
                         break;

@@ -66,12 +66,12 @@ namespace ArcaneBrawlers.menuClasses
                         }
                         else
                         {
-                            // Steps past a non-selectable item. The wrap happens only past Count,
-                            // so SelectedItem can equal Count for a moment.
+                            // Steps past a non-selectable item, wrapping to the first item past the
+                            // last one.
                             if (SelectedItem == i)
                             {
                                 SelectedItem++;
-                                if (SelectedItem > items.Count)
+                                if (SelectedItem >= items.Count)
                                 {
                                     SelectedItem = 0;
                                 }
@@ -83,8 +83,8 @@ namespace ArcaneBrawlers.menuClasses
                         GamePadState thisGs = GamePad.GetState(GameStateManager.controllingPlayer);
 
                         // A and Enter act on the current item, so the selection index must point
-                        // at a valid item here.
-                        if (MenuInput.isPressed(Buttons.A,GameStateManager.controllingPlayer)||ks.IsKeyDown(Keys.Enter))
+                        // at a valid item here. Both count only on the frame they go down.
+                        if (MenuInput.isPressed(Buttons.A,GameStateManager.controllingPlayer)||MenuInput.isKeyPressed(Keys.Enter))
                             items[SelectedItem].selectEntry();
                         // B on any of the four pads goes back to the owner menu, except on the
                         // main menu.

@@ -133,9 +133,10 @@ namespace ArcaneBrawlers.menuClasses
                             if (activeBox.Next != null)
                                 activeBox = activeBox.Next;
 
-                            // Drops any spells queued on the mage between boxes. This needs the
-                            // mage fetched above to be non-null.
-                            mage.clearStocked();
+                            // Drops any spells queued on the mage between boxes, once the mage
+                            // fetched above exists.
+                            if (mage != null)
+                                mage.clearStocked();
                         }
                     }
 

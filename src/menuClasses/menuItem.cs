@@ -130,9 +130,9 @@ namespace ArcaneBrawlers.menuClasses
             else
             {
                 // Unselected entries ease back toward zero angle and unit scale by 1/15 of the
-                // remaining gap each frame, e.g. scale 1.5 becomes about 1.467.
+                // remaining gap each frame, e.g. scale 1.5 becomes about 1.467 and 0.5 about 0.533.
                 angle -= (float)(Math.Abs(angle - 0.0f) / 15);
-                if (selectable) scale -= (float)(Math.Abs(scale - 1.0f) / 15);
+                if (selectable) scale -= (float)((scale - 1.0f) / 15);
             }
         }
 

@@ -82,7 +82,7 @@ namespace ArcaneBrawlers.menuClasses
                             }
                         }
                         KeyboardState kb = Keyboard.GetState();
-                        if (kb.IsKeyDown(Keys.Enter))
+                        if (MenuInput.isKeyPressed(Keys.Enter))
                         {
                             // Keyboard confirms as player one. Start on a pad records that pad
                             // instead, and later screens read it through controllingPlayer.
@@ -90,8 +90,9 @@ namespace ArcaneBrawlers.menuClasses
                             items[SelectedItem].selectEntry();
                         }
 
-                        // Polls all four pad slots, PlayerIndex.One through Four.
-                        for (int j = 0; j < 4; j++)
+                        // Polls all four pad slots, PlayerIndex.One through Four, until an entry
+                        // has been chosen and the screen has started to close.
+                        for (int j = 0; j < 4 && TransState == TransitionState.OnScreen; j++)
                         {
                             GamePadState gpstate = GamePad.GetState((PlayerIndex)j);
                             if (gpstate.IsButtonDown(Buttons.Start))

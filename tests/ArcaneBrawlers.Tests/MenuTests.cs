@@ -7,6 +7,7 @@ using ArcaneBrawlers.menuClasses;
 using ArcaneBrawlers.TutorialBoxes;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace ArcaneBrawlers.Tests
@@ -123,6 +124,47 @@ namespace ArcaneBrawlers.Tests
             game.Run(() => options.items.First(i => i.actionTitle == "ChangeVib").selectEntry());
             Assert.Equal(!vibration, GameStateManager.vibration);
             game.Run(() => { GameStateManager.sfxVol = 100; GameStateManager.mVol = 100; GameStateManager.vibration = vibration; });
+        }
+
+        /// <summary>Holds a key on the game's keyboard for some frames, as SDL reports it.</summary>
+        void HoldKey(Keys key, int frames)
+        {
+            var down = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            game.Run(() => down.Add(key));
+            game.Frames(frames);
+            game.Run(() => down.Remove(key));
+            game.Frames(2);
+        }
+
+        [Fact]
+        public void EnterChoosesTheSelectedEntryOncePerPress()
+        {
+            var options = game.Menu("Options");
+            menuItem sfx = options.items.First(i => i.actionTitle == "SoundFX");
+            game.Run(() => GameStateManager.sfxVol = 50);
+            game.Choose("mainmenu", "Options");
+            game.WaitFor(() => options.TransState == TransitionState.OnScreen, 30);
+            for (int i = 0; i < 3 && !game.Run(() => sfx.selected); i++)
+                HoldKey(Keys.Down, 2);
+            Assert.True(sfx.selected);
+
+            // Held for many frames, Enter raises the volume by one step only.
+            HoldKey(Keys.Enter, 10);
+            Assert.Equal(60, GameStateManager.sfxVol);
+            HoldKey(Keys.Enter, 2);
+            Assert.Equal(70, GameStateManager.sfxVol);
+            game.Run(() => GameStateManager.sfxVol = 100);
+            game.Choose("Options", "Back");
+        }
+
+        [Fact]
+        public void UnselectedEntriesEaseBackToUnitScale()
+        {
+            var item = new menuItem(GameStateManager.font, "Play", Vector2.Zero, true, menuItem.behavior.grow);
+            item.scale = .5f;
+            for (int i = 0; i < 60; i++)
+                item.update(new GameTime());
+            Assert.InRange(item.scale, .9f, 1f);
         }
 
         [Fact]
