@@ -393,8 +393,8 @@ namespace ArcaneBrawlers.gameClasses
                 if( countDownTimer <= 0 )
                 {
                     // The loop walks the list by index because dead entities are removed during
-                    // it. The removal shifts the list, so the entity after a removed one is
-                    // skipped for this frame.
+                    // it. The removal shifts the list, so the index steps back to reach the
+                    // entity after a removed one.
                     while (!over && EntityManager.Entities.Count != 0)
                     {
                         // Bots are driven from their own Update, so they are never given gamepad
@@ -418,6 +418,8 @@ namespace ArcaneBrawlers.gameClasses
                                 
                             }
                             EntityManager.Entities.Remove(EntityManager.Entities.ElementAt(e2));
+                            // The next entity has moved into slot e2, so it is updated next.
+                            e2--;
                         }
 
                         e2++;

@@ -2080,6 +2080,8 @@ namespace ArcaneBrawlers.gameClasses
                         fireDoTNumApplied = -1;
                     if (healNumApplied == i)
                         healNumApplied = -1;
+                    // The next effect has moved into slot i, so it is ticked next.
+                    i--;
                 }
                 else
                 {
@@ -2248,12 +2250,13 @@ namespace ArcaneBrawlers.gameClasses
                 Index = GameStateManager.controllingPlayer;
             }
 
-            // At zero health, the channelled spell is released and the mage stops. isAlive goes
-            // false only when the death animation finishes.
+            // At zero health, the channelled spell is released once and the mage stops. isAlive
+            // goes false only when the death animation finishes.
             if (health <= 0)
             {
                 if (shootingSpell != null)
                     shootingSpell.onRelease();
+                shootingSpell = null;
                 dying = true;
                 GamePad.SetVibration(this.Index, 0, 0);
                 Velocity = Vector2.Zero;

@@ -135,7 +135,7 @@ namespace ArcaneBrawlers.gameClasses
                 }
 
                 //forget the attacker once the last shot is more than two seconds old
-                if (lastAttacked + 2000 < gameTime.TotalGameTime.Milliseconds && this.attacker != null)
+                if (lastAttacked + 2000 < gameTime.TotalGameTime.TotalMilliseconds && this.attacker != null)
                     this.attacker = null;
 
                 // Within 200 units of the nearest mage, a unit push away is added each frame to
@@ -262,7 +262,10 @@ namespace ArcaneBrawlers.gameClasses
         public ElementType randomElement()
         {
             // Four equal quarters of [0,1] map to Air, Earth, Fire, Water; an element is only
-            // returned if its mana is above 75, otherwise it draws again.
+            // returned if its mana is above 75, otherwise it draws again. With no element above
+            // 75 there is nothing to draw, so no element is returned.
+            if (aMana <= 75 && eMana <= 75 && fMana <= 75 && wMana <= 75)
+                return ElementType.None;
             double randElement = GamePlayScreen.rand.NextDouble();
 
             if (randElement <= .25)
@@ -491,7 +494,7 @@ namespace ArcaneBrawlers.gameClasses
 
                     //find out where the attack is coming from
                     attacker = p.Owner;
-                    lastAttacked = gametime.TotalGameTime.Milliseconds;
+                    lastAttacked = (long)gametime.TotalGameTime.TotalMilliseconds;
 
                     // Set to a non-zero value just before the check, so the shield branch is the
                     // one that runs.

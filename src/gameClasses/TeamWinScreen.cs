@@ -168,10 +168,9 @@ namespace ArcaneBrawlers.gameClasses
 
                 sb.Draw(bgTexture, Vector2.Zero, Color.White);
 
-                // Centered on (640, 180), measured with two exclamation marks while three are
-                // drawn.
+                // Centered on (640, 180), measured as drawn.
                 if (winner != null)
-                    sb.DrawString(winnerFont, winner + " wins!!!", new Vector2(640 - winnerFont.MeasureString(winner + " wins!!").X / 2, 180 - winnerFont.MeasureString(winner + " wins!!").Y / 2), Color.Yellow);
+                    sb.DrawString(winnerFont, winner + " wins!!!", new Vector2(640 - winnerFont.MeasureString(winner + " wins!!!").X / 2, 180 - winnerFont.MeasureString(winner + " wins!!!").Y / 2), Color.Yellow);
                 else if (noSurvivors)
                 {
                     sb.DrawString(winnerFont, "Everyone died!", new Vector2(640 - winnerFont.MeasureString("Everyone died!").X / 2, 180 - winnerFont.MeasureString("Everyone died!").Y / 2), Color.Yellow);

@@ -76,6 +76,8 @@ namespace ArcaneBrawlers.gameClasses
         {
             content = contentMan;
             isDone = false;
+            // The new lists are empty, so the next LoadContent fills them again.
+            timesCalled = 0;
             spellTextures = new List<Texture2D>();
             mageTextures = new List<Texture2D>();
             mageFrames = new List<Texture2D>();
@@ -89,12 +91,11 @@ namespace ArcaneBrawlers.gameClasses
         }
 
         /// <summary>
-        /// Content is loaded on the first call only; later calls just set isDone.
+        /// Content is loaded on the first call after a reset only; later calls just set isDone.
         /// </summary>
         static int timesCalled = 0;//keep track of how many times this was called
         /// <summary>
-        /// A call after reset past the first load leaves the new lists empty, since timesCalled is
-        /// never cleared.
+        /// reset clears timesCalled, so a call after a reset fills the new lists.
         /// </summary>
         public static void LoadContent()
         {

@@ -194,8 +194,8 @@ namespace ArcaneBrawlers.gameClasses
                 //display the winner in center screen on top of the overlay
                 if (winner != null)
                     sb.DrawString(winnerFont, "Player " + winner.Index + " wins!!!",
-                        new Vector2(1280 / 2 - winnerFont.MeasureString("Player " + winner.Index + " wins!!").X / 2,
-                        180 - winnerFont.MeasureString("Player " + winner.Index + " wins!!").Y / 2), Color.Yellow);
+                        new Vector2(1280 / 2 - winnerFont.MeasureString("Player " + winner.Index + " wins!!!").X / 2,
+                        180 - winnerFont.MeasureString("Player " + winner.Index + " wins!!!").Y / 2), Color.Yellow);
                 else
                 {
                     if (noSurvivors && singlePlayer == null)

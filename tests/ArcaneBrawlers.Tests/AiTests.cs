@@ -32,6 +32,53 @@ namespace ArcaneBrawlers.Tests
             });
         }
 
+        static MageBot NewBot()
+        {
+            GamePlayScreen.rand = new System.Random(1);
+            var bot = new MageBot(new Vector2(300, 300), PlayerIndex.Two, SinglePlayerDifficulty.Easy);
+            bot.LoadContent();
+            return bot;
+        }
+
+        [Fact]
+        public void ElementPicksSkipPoolsThatAreLow()
+        {
+            game.Run(() =>
+            {
+                MageBot bot = NewBot();
+                var behaviour = new Probe(bot);
+                bot.fMana = bot.aMana = 0;
+                for (int i = 0; i < 100; i++)
+                    Assert.Contains(behaviour.randomElement(new GameTime()), new[] { ElementType.Earth, ElementType.Water });
+
+                // With no pool above 75 the bot has no element to draw.
+                bot.eMana = bot.wMana = 50;
+                Assert.Equal(ElementType.None, bot.randomElement());
+            });
+        }
+
+        [Fact]
+        public void WanderAndFleeAreChosenOnlyWhereTheirUpdateKeepsThem()
+        {
+            game.Run(() =>
+            {
+                MageBot bot = NewBot();
+                bot.Health = 50;
+                var wander = new Wander(bot);
+                var flee = new Flee(bot);
+                // Full mana ends both at once.
+                Assert.False(wander.goodToGo());
+                Assert.False(flee.goodToGo());
+                // Short of mana, both are kept.
+                bot.eMana = bot.fMana = bot.wMana = bot.aMana = 10;
+                Assert.True(wander.goodToGo());
+                Assert.True(flee.goodToGo());
+                bot.behavior = wander;
+                wander.update(new GameTime());
+                Assert.False(wander.dead());
+            });
+        }
+
         class Probe : Behavior
         {
             public bool told;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using ArcaneBrawlers.gameClasses;
 using ArcaneBrawlers.menuClasses;
 using Xunit;
 
@@ -27,6 +28,19 @@ namespace ArcaneBrawlers.Tests
             game.WaitFor(() => menu.TransState == TransitionState.OnScreen, 30);
             Assert.Equal(new[] { "Play", "Tutorial", "Help", "Options", "Exit" },
                 menu.items.Where(i => i.selectable).Select(i => i.text).ToArray());
+        }
+
+        [Fact]
+        public void TexturesLoadAgainAfterAReset()
+        {
+            game.Run(() =>
+            {
+                TextureLoader.reset(GameStateManager.content);
+                TextureLoader.LoadContent();
+                Assert.True(TextureLoader.isDone);
+                Assert.Equal(21, TextureLoader.SpellTextures.Count);
+                Assert.Equal(15, TextureLoader.MageFrames.Count);
+            });
         }
     }
 }

@@ -44,7 +44,7 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
         //Health helpers 
         public bool lowHealth()
         {
-            // Health bands: below 30 is low and 30 to 60 is medium. Exactly 30 or 60 falls into
+            // Health bands: below 30 is low and 30 up to 60 is medium. Exactly 60 falls into
             // neither band.
             return bot.Health < 30f;
         }
@@ -55,14 +55,14 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
         }
         public bool medHealth()
         {
-            return bot.Health > 30f && bot.Health < 60f; 
+            return bot.Health >= 30f && bot.Health < 60f; 
         }
         /// <summary>
         /// Unlike the lowHealth overload, this one has no null check.
         /// </summary>
         public bool medHealth(Mage mage)
         {
-            return mage.Health > 30f && mage.Health < 60f;
+            return mage.Health >= 30f && mage.Health < 60f;
         }
         /// <summary>
         /// True if at least one element has more than 20 mana.
@@ -91,8 +91,8 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
         //Element selection 
         public ElementType randomElement(GameTime gt)
         {
-            // Milliseconds is only the 0–999 part of the time, not total milliseconds.
-            elementStartTime = gt.TotalGameTime.Milliseconds;
+            // Total milliseconds, so the 100 ms check in selectElement holds across seconds.
+            elementStartTime = (int)gt.TotalGameTime.TotalMilliseconds;
             double index = rand.NextDouble(); //from 0 inclusive to 1 exclusive
             if (bot.aMana <= 25f && bot.eMana <= 25f && bot.fMana <= 25f && bot.wMana <= 25f)
             {
@@ -102,9 +102,8 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
             {
                 if (bot.aMana <= 25f)
                 {
-                    // When the drawn element is low, it draws again recursively, but that result
-                    // only goes into currentElement and the method then returns Fire.
-                    currentElement = randomElement(gt);
+                    // When the drawn element is low, it draws again and returns that pick.
+                    return randomElement(gt);
                 }
                 else
                     return ElementType.Air;
@@ -113,7 +112,7 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
                 {
                     if (bot.eMana <= 25f)
                     {
-                        currentElement = randomElement(gt);
+                        return randomElement(gt);
                     }
                     else
                         return ElementType.Earth;
@@ -123,7 +122,7 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
                     {
                         if (bot.fMana <= 25)
                         {
-                            currentElement = randomElement(gt);
+                            return randomElement(gt);
                         }
                         else
                             return ElementType.Fire;
@@ -132,7 +131,7 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
                     {
                         if (bot.wMana <= 25f)
                         {
-                            currentElement = randomElement(gt);
+                            return randomElement(gt);
                         }
                         else
                             return ElementType.Water;
@@ -143,27 +142,26 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
 
         /// <summary>
         /// Picks a new element when the current one drops to 25 mana or below, or after more than
-        /// 100 ms. Since Milliseconds is the 0–999 part, the time difference goes negative after
-        /// each full second.
+        /// 100 ms.
         /// </summary>
         public void selectElement(GameTime gt)
         {
             switch (currentElement)
             {
                 case ElementType.Air:
-                    if (bot.aMana <= 25f || gt.TotalGameTime.Milliseconds - elementStartTime > 100)
+                    if (bot.aMana <= 25f || gt.TotalGameTime.TotalMilliseconds - elementStartTime > 100)
                     {
                         currentElement = randomElement(gt);
                     }
                     break;
                 case ElementType.Earth:
-                    if (bot.eMana <= 25f || gt.TotalGameTime.Milliseconds - elementStartTime > 100)
+                    if (bot.eMana <= 25f || gt.TotalGameTime.TotalMilliseconds - elementStartTime > 100)
                     {
                         currentElement = randomElement(gt);
                     }
                     break;
                 case ElementType.Fire:
-                    if (bot.fMana <= 25f || gt.TotalGameTime.Milliseconds - elementStartTime > 100)
+                    if (bot.fMana <= 25f || gt.TotalGameTime.TotalMilliseconds - elementStartTime > 100)
                     {
                         currentElement = randomElement(gt);
                     }
@@ -171,7 +169,7 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
                 case ElementType.None:
                     break;
                 case ElementType.Water:
-                    if (bot.wMana <= 25f || gt.TotalGameTime.Milliseconds - elementStartTime > 100)
+                    if (bot.wMana <= 25f || gt.TotalGameTime.TotalMilliseconds - elementStartTime > 100)
                     {
                         currentElement = randomElement(gt);
                     }

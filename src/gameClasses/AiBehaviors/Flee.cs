@@ -49,11 +49,12 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
             return "Fleeing";
         }
         /// <summary>
-        /// Checks mana only, the same test that ends the behavior in update.
+        /// Checks mana only: suitable while mana is short, since update ends the behavior once it
+        /// suffices.
         /// </summary>
         public override bool goodToGo()
         {
-            return sufficientMana();
+            return !sufficientMana();
         }
 
     }

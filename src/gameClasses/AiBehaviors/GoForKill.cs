@@ -54,9 +54,8 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
 
         public override bool goodToGo()
         {
-            // Usable when mana suffices and the target is low, or whenever a target already
-            // exists.
-            return (sufficientMana() && lowHealth(target)) || (target != null);
+            // Usable when mana suffices and the target is low or already exists.
+            return sufficientMana() && (lowHealth(target) || (target != null));
         }
         public override string ToString()
         {

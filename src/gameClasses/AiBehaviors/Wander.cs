@@ -41,8 +41,9 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
 
         public override Boolean goodToGo()
         {
-            // Wandering is chosen when attacked, with enough mana, or at medium health.
-            return attacked() || sufficientMana() || medHealth();
+            // Wandering is chosen only when update would keep it: not attacked, short of mana and
+            // not low on health.
+            return !(attacked() || sufficientMana() || lowHealth());
         }
     }
 }
