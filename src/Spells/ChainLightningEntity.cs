@@ -145,12 +145,18 @@ namespace ArcaneBrawlers.Spells
                             thisOne.shockedMages.Add(m);
                             jumpTo(m, thisOne);
                         }
+                        // A mage this one already holds keeps its link, and its own links are
+                        // checked from it in turn.
+                        else if (thisOne.shockedMages.Contains(m))
+                        {
+                            checkAndJump(m, thisOne);
+                        }
                     }
                     else
                     {
                         if (m.IsShocked && dist < 300 && thisOne.shockedMages.Contains(m))
                         {
-                            jumpTo(m, thisOne);
+                            checkAndJump(m, thisOne);
                         }
                         else
                         {
@@ -165,13 +171,15 @@ namespace ArcaneBrawlers.Spells
         }
 
         /// <summary>
-        /// Releasing every mage clears all links before the entity is marked dead.
+        /// Releasing every mage this chain holds clears its links before the entity is marked
+        /// dead; another chain's mages stay held.
         /// </summary>
         public void die()
         {
             foreach (Mage m in EntityManager.Mages)
             {
-                disconnect(m);
+                if (affectedMages.Contains(m))
+                    disconnect(m);
             }
             isAlive = false;
         }

@@ -67,8 +67,9 @@ namespace ArcaneBrawlers.Spells
 
         public override void collide(Mage m)
         {
-            // The caster is never hurt by its own direct hit.
-            if (m != owner)
+            // The caster is never hurt by its own direct hit, and an exploded fireball hits no
+            // one directly.
+            if (m != owner && !exploded)
             {
                 m.addEffect(new Effect((float)initDmg, type, amount, timeToApply), elements,owner);
                 collided = true;
@@ -94,8 +95,8 @@ namespace ArcaneBrawlers.Spells
             base.explode(e);
             Velocity = Vector2.Zero;
             // The collided check stops the splash from stacking on a direct hit; the exploded
-            // check stops a second explosion.
-            if (!exploded && !collided)
+            // check stops a second explosion, and an expired fireball no longer splashes.
+            if (!exploded && !collided && isAlive)
             {
                 foreach (Entity f in EntityManager.Entities)
                 {

@@ -29,9 +29,9 @@ namespace ArcaneBrawlers.Spells
         public override void onPress()
         {
             trailents.Add(new FireTrailEntity(owner, 4000, owner.Position, entityManager, trailents, true));
-            // First() is the segment just added only if the list was empty; segments added later
-            // are expected to be registered by FireTrailEntity itself.
-            EntityManager.Entities.Add(trailents.First());
+            // The segment just added is the last one; the segments it spawns register
+            // themselves.
+            EntityManager.Entities.Add(trailents.Last());
 
             soundFX.firetrailCuePlay();
         }

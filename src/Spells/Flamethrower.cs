@@ -32,7 +32,7 @@ namespace ArcaneBrawlers.Spells
             // The entity gets the list too, so it can manage its own entry; 750 and the 5x5 size
             // are passed as they stand.
             trailents.Add(new FlamethrowerEntity(owner, 750, owner.Position, new Vector2(5, 5), owner.Rotation, entityManager, trailents));
-            EntityManager.Entities.Add(trailents.First());
+            EntityManager.Entities.Add(trailents.Last());
         }
 
         public override void onRelease()

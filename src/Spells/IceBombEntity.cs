@@ -79,9 +79,8 @@ namespace ArcaneBrawlers.Spells
                 {
                     float dist = Vector2.Distance(Position, m.Position);
 
-                    // explode can run more than once in this loop if several mages are close,
-                    // stunning targets again.
-                    if (dist < 150 && m != owner) explode();
+                    // The first mage in range sets it off; others in range do not explode it again.
+                    if (dist < 150 && m != owner && !exploded) explode();
                 }
             }
             if (exploded == false)

@@ -102,13 +102,11 @@ namespace ArcaneBrawlers.Spells
             {
                 scaleMod = -.075f;
             }
-            // Scale changes only while it is within 1 to 2, so once it steps outside that range it
-            // stays there.
-            if (scale >= 1f && scale <= 2f)
-                scale += scaleMod;
+            // Scale moves by scaleMod and is kept within 1 to 2.
+            scale = MathHelper.Clamp(scale + scaleMod, 1f, 2f);
 
             sb.Draw(texture,   Position, null, Color.White, 0f, 
-                new Vector2(texture.Width / 2, texture.Height / 2), 2.0f, SpriteEffects.None, 0f);
+                new Vector2(texture.Width / 2, texture.Height / 2), scale, SpriteEffects.None, 0f);
 
             // lifeTime stays the same while in flight, so particles come either every frame or
             // never until landing.

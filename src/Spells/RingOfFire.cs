@@ -185,6 +185,8 @@ namespace ArcaneBrawlers.Spells
         {
             soundFX.RingOfFireCuePlay();
             base.onPress();
+            // The list holds only this press's ring; fireballs of an earlier press were shot.
+            projectiles.Clear();
             float dist = 10;
             for (int i = 0; i < numOfProjs; i++)
             {

@@ -26,9 +26,8 @@ namespace ArcaneBrawlers.Spells
             // Each press adds a new entity that shares trailents, passing in the list it belongs
             // to.
             trailents.Add(new SpikyWallEntity(owner, owner.Position, new Vector2(32, 32), owner.Rotation, texture, 1000, elements, entityManager, trailents));
-            // First() is added to the manager even after several presses, so later walls are not
-            // added here.
-            EntityManager.Entities.Add(trailents.First());
+            // The wall just added is the last one.
+            EntityManager.Entities.Add(trailents.Last());
         }
 
         public override void onRelease()

@@ -146,6 +146,124 @@ namespace ArcaneBrawlers.Tests
             });
         }
 
+        static Mage MageAt(PlayerIndex index, float x, float y)
+        {
+            Mage m = NewMage(index);
+            m.Position = new Vector2(x, y);
+            EntityManager.Mages.Add(m);
+            EntityManager.Entities.Add(m);
+            return m;
+        }
+
+        [Fact]
+        public void ChainLightningHoldsAndDropsOnlyItsOwnLinks()
+        {
+            game.Run(() =>
+            {
+                EntityManager.reset();
+                var arc = new animatedSprite(TextureLoader.LightningFrames, 5, "arc");
+                Mage one = MageAt(PlayerIndex.One, 100, 100), near = MageAt(PlayerIndex.Two, 250, 100), next = MageAt(PlayerIndex.Three, 400, 100);
+                Mage two = MageAt(PlayerIndex.Four, 900, 600), held = MageAt(PlayerIndex.Four, 1050, 600);
+                var chainOne = new ChainLightningEntity(one, new EntityManager(), arc);
+                var chainTwo = new ChainLightningEntity(two, new EntityManager(), arc);
+                chainOne.Update(new GameTime(), EntityManager.Entities);
+                chainTwo.Update(new GameTime(), EntityManager.Entities);
+                Assert.Equal(new[] { near, next }, chainOne.affectedMages.ToArray());
+                Assert.Equal(2, one.spellHits);
+
+                // A link stretched between 200 and 300 units holds without counting new hits.
+                near.Position = new Vector2(350, 100);
+                next.Position = new Vector2(500, 100);
+                for (int i = 0; i < 3; i++)
+                    chainOne.Update(new GameTime(), EntityManager.Entities);
+                Assert.Equal(2, one.spellHits);
+                Assert.True(next.IsShocked);
+
+                // A mage passed on by a held one is dropped once it moves out of reach.
+                near.Position = new Vector2(250, 100);
+                next.Position = new Vector2(1200, 100);
+                chainOne.Update(new GameTime(), EntityManager.Entities);
+                Assert.False(next.IsShocked);
+                Assert.Equal(new[] { near }, chainOne.affectedMages.ToArray());
+
+                // Releasing one chain leaves the other player's chain holding.
+                chainOne.die();
+                Assert.False(near.IsShocked);
+                Assert.True(held.IsShocked);
+                Assert.Contains(held, two.shockedMages);
+                EntityManager.reset();
+            });
+        }
+
+        [Fact]
+        public void AnExplodedFireballHitsNoOneDirectly()
+        {
+            game.Run(() =>
+            {
+                EntityManager.reset();
+                Mage owner = NewMage(PlayerIndex.One), rival = NewMage(PlayerIndex.Two);
+                var ball = new FireBallProjectile(owner, owner.Position, new Vector2(10, 10), 0, TextureLoader.SpellTextures[6], 4000,
+                    new List<ElementType> { F, E }, 7, EffectType.DoT, 11, 4000, new EntityManager());
+                ball.explode(new EntityManager());
+                ball.collide(rival);
+                Assert.Empty(rival.Effects);
+            });
+        }
+
+        [Fact]
+        public void ASpellPressedAgainRegistersItsNewEntities()
+        {
+            game.Run(() =>
+            {
+                EntityManager.reset();
+                Mage m = NewMage(PlayerIndex.One);
+                var spells = new Spell[]
+                {
+                    new FireTrail(m, TextureLoader.SpellTextures[7], new EntityManager()),
+                    new Flamethrower(m, TextureLoader.SpellTextures[17], new EntityManager()),
+                    new SpikyWall(m, TextureLoader.SpellTextures[1], new EntityManager()),
+                };
+                foreach (Spell spell in spells)
+                {
+                    spell.onPress();
+                    spell.onRelease();
+                    spell.onPress();
+                    spell.onRelease();
+                    Assert.Equal(2, EntityManager.Entities.Distinct().Count());
+                    EntityManager.reset();
+                }
+
+                // Both rings fly off, the second too.
+                var ring = new RingOfFire(m, TextureLoader.SpellTextures[9], new EntityManager());
+                for (int i = 0; i < 2; i++)
+                {
+                    ring.onPress();
+                    ring.onRelease();
+                }
+                Assert.Equal(24, EntityManager.Entities.Count);
+                Assert.All(EntityManager.Entities, p => Assert.True(((RingOfFireProj)p).shot));
+                EntityManager.reset();
+            });
+        }
+
+        [Fact]
+        public void ADyingMageReleasesItsChannelledSpellOnce()
+        {
+            game.Run(() =>
+            {
+                EntityManager.reset();
+                Mage m = NewMage(PlayerIndex.One);
+                m.addElement(F);
+                m.addElement(F);
+                m.fire(0, new GameTime());
+                Assert.NotNull(GameFixture.Field(m, "shootingSpell"));
+                m.Health = 0;
+                m.Update(new GameTime(), EntityManager.Entities);
+                Assert.Null(GameFixture.Field(m, "shootingSpell"));
+                EntityManager.reset();
+            });
+        }
+
         [Fact]
         public void FireTrailSparesTeamMatesAndBurnsFoesOnce()
         {
