@@ -81,7 +81,6 @@ namespace ArcaneBrawlers.menuClasses
                                 SelectedItem = 0;
                             }
                         }
-                        KeyboardState kb = Keyboard.GetState();
                         if (MenuInput.isKeyPressed(Keys.Enter))
                         {
                             // Keyboard confirms as player one. Start on a pad records that pad

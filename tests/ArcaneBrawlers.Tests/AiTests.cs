@@ -17,8 +17,7 @@ namespace ArcaneBrawlers.Tests
         {
             game.Run(() =>
             {
-                var bot = new MageBot(new Vector2(300, 300), PlayerIndex.Two, SinglePlayerDifficulty.Easy);
-                bot.LoadContent();
+                MageBot bot = NewBot();
                 bot.Health = 20;
                 var restore = new Restore(bot, null);
                 Assert.False(restore.sufficientHeals());
@@ -91,9 +90,7 @@ namespace ArcaneBrawlers.Tests
         {
             game.Run(() =>
             {
-                GamePlayScreen.rand = new System.Random(1);
-                var bot = new MageBot(new Vector2(300, 300), PlayerIndex.Two, SinglePlayerDifficulty.Easy);
-                bot.LoadContent();
+                MageBot bot = NewBot();
                 var probe = new Probe(bot);
                 bot.behavior = probe;
                 probe.kill();

@@ -136,7 +136,6 @@ namespace ArcaneBrawlers.gameClasses.AiBehaviors
                         else
                             return ElementType.Water;
                     }
-            return ElementType.Fire;
 
         }
 
