@@ -23,21 +23,15 @@ namespace ArcaneBrawlers
         /// </summary>
         public static void init()
         {
-            string[] val;
-
-            Buttons button = new Buttons();
-
             // Reads the Buttons members by reflection, so masterKeys and lastDown hold one slot
             // per declared button.
-            System.Enum[] names = GetEnumValues(button.GetType());
+            System.Enum[] names = GetEnumValues(typeof(Buttons));
 
-            val = new string[names.Length];
             masterKeys = new string[names.Length];
             lastDown = new bool[names.Length];
 
             for(int i = 0; i < names.Length; i++)
             {
-                val[i] = names[i].ToString();
                 masterKeys[i] = names[i].ToString();
                 lastDown[i] = false;
             }

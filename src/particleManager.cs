@@ -516,8 +516,8 @@ namespace ArcaneBrawlers
         public static Vector2 randomPos(Vector2 min, Vector2 max)
         {
             Vector2 returnValue = Vector2.Zero;
-            returnValue.X = Convert.ToSingle(RandomNumber(min.X, max.X));
-            returnValue.Y = Convert.ToSingle(RandomNumber(min.Y, max.Y));
+            returnValue.X = RandomNumber(min.X, max.X);
+            returnValue.Y = RandomNumber(min.Y, max.Y);
             return returnValue;
         }
         /// <summary>
@@ -528,8 +528,7 @@ namespace ArcaneBrawlers
         public static float RandomNumber(double min, double max)
         {
             // The double result is narrowed to float, which can lose precision for large ranges.
-            float returnValue = (float)((max - min) * m_Rand.NextDouble() + min);
-            return returnValue;
+            return (float)((max - min) * m_Rand.NextDouble() + min);
         }
     }
 }

@@ -50,7 +50,7 @@ namespace ArcaneBrawlers.Spells
             earthBoltProjectile = new EarthBoltProjectile(owner, pos, vel, rotation, texture, 6500, elements, 6, EffectType.Slow, 75, 1000);
             
             // The projectile only updates and collides once it is in the shared entity list.
-            EntityManager.Entities.Add((Entity)earthBoltProjectile);
+            EntityManager.Entities.Add(earthBoltProjectile);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace ArcaneBrawlers.Spells
             this.texture = texture;
             this.isAlive = true;
             // Uses the collision radius from half the texture width.
-            this.radius = (int)texture.Width / 2;
+            this.radius = texture.Width / 2;
             this.lifeTime = lifeSpan;
             this.initDmg = initDmg;
             this.type = t;

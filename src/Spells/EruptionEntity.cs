@@ -114,8 +114,8 @@ namespace ArcaneBrawlers.Spells
         public Vector2 randomPos(Vector2 min, Vector2 max)
         {
             Vector2 random = Vector2.Zero;
-            random.X = Convert.ToSingle(RandomNumber(min.X, max.X));
-            random.Y = Convert.ToSingle(RandomNumber(min.Y, max.Y));
+            random.X = RandomNumber(min.X, max.X);
+            random.Y = RandomNumber(min.Y, max.Y);
             return random;
         }
 
@@ -128,8 +128,7 @@ namespace ArcaneBrawlers.Spells
         public float RandomNumber(double min, double max)
         {
             // Uniform in [min, max), since NextDouble is in [0, 1).
-            float random = (float)((max - min) * m_Rand.NextDouble() + min);
-            return random;
+            return (float)((max - min) * m_Rand.NextDouble() + min);
         }
 
         /// <summary>

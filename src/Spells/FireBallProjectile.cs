@@ -71,7 +71,7 @@ namespace ArcaneBrawlers.Spells
             // one directly.
             if (m != owner && !exploded)
             {
-                m.addEffect(new Effect((float)initDmg, type, amount, timeToApply), elements,owner);
+                m.addEffect(new Effect(initDmg, type, amount, timeToApply), elements,owner);
                 collided = true;
                 Game1.particleMan.addExplosion(Position);
                 for (int i = 0; i < 4; i++)

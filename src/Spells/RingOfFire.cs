@@ -77,7 +77,7 @@ namespace ArcaneBrawlers.Spells
             // removal check in Update.
             if (shot)
             {
-                m.addEffect(new Effect((float) initDmg, type, amount, 
+                m.addEffect(new Effect(initDmg, type, amount, 
                     timeToApply),
                     elements, owner);
                 collided = true;

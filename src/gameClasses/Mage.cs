@@ -445,8 +445,8 @@ namespace ArcaneBrawlers.gameClasses
                 }
                 // Example: Damage 20 against a 75% block gives (int)(20 * 0.25) = 5. The cast
                 // truncates, so a small Damage can round down to 0.
-                float per = (float)percentage / 100.0f;
-                e.Damage = (int)((float)e.Damage * ((float)1.0f - per));
+                float per = percentage / 100.0f;
+                e.Damage = (int)(e.Damage * (1.0f - per));
 
                 // A full block drops the effect entirely, so it is never added to the list.
                 if (per == 1f)
@@ -454,21 +454,21 @@ namespace ArcaneBrawlers.gameClasses
 
                 if (e.Type == EffectType.DoT)
                 {
-                    e.Amount = e.Amount * (float)((float)1.0f - per);
+                    e.Amount = e.Amount * (1.0f - per);
                 }
                 else if (e.Type == EffectType.KnockBack)
                 {
-                    e.NewVel = e.NewVel * (float)((float)1.0f - per);
+                    e.NewVel = e.NewVel * (1.0f - per);
                 }
                 else if (e.Type == EffectType.Stun)
                 {
-                    e.LifeSpan = (int)(e.LifeSpan * ((float)1.0f - per));
+                    e.LifeSpan = (int)(e.LifeSpan * (1.0f - per));
                 }
                 else if (e.Type == EffectType.Slow)
                 {
                     // A slow is reduced by raising its kept-speed percentage, as in the neutral
                     // case. With per 0.75, Amount 40 becomes 40 + 60 * 0.25 = 55.
-                    e.Amount = e.Amount + ((100 - e.Amount) * ((float)1.0f - per));
+                    e.Amount = e.Amount + ((100 - e.Amount) * (1.0f - per));
                 }
                 effects.Add(e);
             }
@@ -2220,7 +2220,7 @@ namespace ArcaneBrawlers.gameClasses
                     {
                         // Slow scales velocity by Amount percent each tick, on top of the 0.9
                         // damping in HandleInput.
-                        Velocity = Velocity * (float)((float)effects[i].Amount / 100.0f);
+                        Velocity = Velocity * (effects[i].Amount / 100.0f);
                     }
                     else if (effects[i].Type == EffectType.Stun)
                     {
@@ -2641,7 +2641,7 @@ namespace ArcaneBrawlers.gameClasses
             Color shadowColor = this.color;
             shadowColor.A = 125;
             spriteBatch.Draw(shadow, Position, null, shadowColor, rotation,
-                new Vector2((float)(shadow.Width / 2), (float)(shadow.Height / 2)),
+                new Vector2(shadow.Width / 2, shadow.Height / 2),
                 (float)1.75, SpriteEffects.None, 0);
             // The body is hidden during the start countdown, and the death animation is drawn in
             // its place.
@@ -2650,10 +2650,10 @@ namespace ArcaneBrawlers.gameClasses
                 mageLegs.draw(spriteBatch, Color.Black);
                 mageTorso.draw(spriteBatch, this.color);
                 spriteBatch.Draw(TextureLoader.MageHead, Position, null, Color.White, rotation,
-                    new Vector2((float)(TextureLoader.MageHead.Width / 2), (float)(TextureLoader.MageHead.Height / 2)),
+                    new Vector2(TextureLoader.MageHead.Width / 2, TextureLoader.MageHead.Height / 2),
                     1, SpriteEffects.None, 0);
                 spriteBatch.Draw(TextureLoader.MageHair, Position, null, Color.White, rotation,
-                    new Vector2((float)(TextureLoader.MageHair.Width / 2), (float)(TextureLoader.MageHair.Height / 2)),
+                    new Vector2(TextureLoader.MageHair.Width / 2, TextureLoader.MageHair.Height / 2),
                     1, SpriteEffects.None, 0);
             }
             else
@@ -2691,11 +2691,11 @@ namespace ArcaneBrawlers.gameClasses
                     shieldColor = Color.Blue;
 
                 spriteBatch.Draw(shieldTexture, Position, null, shieldColor, rotation,
-                    new Vector2((float)(shieldTexture.Width / 2), (float)(shieldTexture.Height / 2)), 1, SpriteEffects.None, 0);
+                    new Vector2(shieldTexture.Width / 2, shieldTexture.Height / 2), 1, SpriteEffects.None, 0);
             }
 
             if (isAiming)
-                spriteBatch.Draw(crossHairTexture, crossHairPos - new Vector2((float)(crossHairTexture.Width / 2), (float)(crossHairTexture.Height / 2)), color);
+                spriteBatch.Draw(crossHairTexture, crossHairPos - new Vector2(crossHairTexture.Width / 2, crossHairTexture.Height / 2), color);
 
         }
 

@@ -299,7 +299,7 @@ namespace ArcaneBrawlers.menuClasses
                         break;
                 }
 
-                offsetFromCorner *= new Vector2((float)GameStateManager.width, (float)GameStateManager.height);
+                offsetFromCorner *= new Vector2(GameStateManager.width, GameStateManager.height);
 
                 //Corners
                 Vector2[] rectAdder = new Vector2[4];

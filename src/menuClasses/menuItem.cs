@@ -131,8 +131,8 @@ namespace ArcaneBrawlers.menuClasses
             {
                 // Unselected entries ease back toward zero angle and unit scale by 1/15 of the
                 // remaining gap each frame, e.g. scale 1.5 becomes about 1.467 and 0.5 about 0.533.
-                angle -= (float)(Math.Abs(angle - 0.0f) / 15);
-                if (selectable) scale -= (float)((scale - 1.0f) / 15);
+                angle -= Math.Abs(angle - 0.0f) / 15;
+                if (selectable) scale -= (scale - 1.0f) / 15;
             }
         }
 
@@ -143,8 +143,8 @@ namespace ArcaneBrawlers.menuClasses
                // The shadow copy is shifted 10 pixels down and right with alpha 120; textures are
                // drawn at 75% of the entry scale.
                if (drawShadow)
-                   sb.Draw(texture, position * new Vector2(width, height) + new Vector2(0, yOffset) + Vector2.One * 10, null, new Color(Color.Black, (byte)120), angle, new Vector2(texture.Width, texture.Height) / 2, scale * 0.75f, SpriteEffects.None, 0);
-               sb.Draw(texture, position * new Vector2(width, height) + new Vector2(0, yOffset), null, new Color(Color.White, (byte)(255)), angle, new Vector2(texture.Width, texture.Height) / 2, scale * 0.75f, SpriteEffects.None, 0);
+                   sb.Draw(texture, position * new Vector2(width, height) + new Vector2(0, yOffset) + Vector2.One * 10, null, new Color(Color.Black, 120), angle, new Vector2(texture.Width, texture.Height) / 2, scale * 0.75f, SpriteEffects.None, 0);
+               sb.Draw(texture, position * new Vector2(width, height) + new Vector2(0, yOffset), null, new Color(Color.White, 255), angle, new Vector2(texture.Width, texture.Height) / 2, scale * 0.75f, SpriteEffects.None, 0);
            }
 
            Vector2 centerOffset = Vector2.Zero;
@@ -165,7 +165,7 @@ namespace ArcaneBrawlers.menuClasses
                        float theta = (float)(i * Math.PI / 8);
                        offset.X = 8 * (float)(Math.Cos(theta));
                        offset.Y = 8 * (float)(Math.Sin(theta));
-                       sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(5, yOffset) + offset, new Color(Color.Black, (byte)(25)), angle, centerOffset, scale, SpriteEffects.None, 0);
+                       sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(5, yOffset) + offset, new Color(Color.Black, 25), angle, centerOffset, scale, SpriteEffects.None, 0);
                    }
                    if (selected)
                    {
@@ -174,12 +174,12 @@ namespace ArcaneBrawlers.menuClasses
                            float theta = (float)(i * Math.PI / 6);
                            offset.X = 4 * (float)(Math.Cos(theta));
                            offset.Y = 4 * (float)(Math.Sin(theta));
-                           sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(5, yOffset) + offset, new Color(Color.Black, (byte)(127)), angle, centerOffset, scale, SpriteEffects.None, 0);
+                           sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(5, yOffset) + offset, new Color(Color.Black, 127), angle, centerOffset, scale, SpriteEffects.None, 0);
                        }
                    }
                    // Only the main text of selectable entries fades with transitionProgress; for
                    // example 0.5 gives alpha 127.
-                   sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(5, yOffset), new Color(Color.White, (byte)((int)255 * transitionProgress)), angle, centerOffset, scale, SpriteEffects.None, 0);
+                   sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(5, yOffset), new Color(Color.White, (byte)(255 * transitionProgress)), angle, centerOffset, scale, SpriteEffects.None, 0);
                }
                else
                {
@@ -190,11 +190,11 @@ namespace ArcaneBrawlers.menuClasses
                        offset.X = 4 * (float)(Math.Cos(theta));
                        offset.Y = 4 * (float)(Math.Sin(theta));
                        if (drawShadow)
-                           sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(0, yOffset) + offset, new Color(Color.Black, (byte)(127)), angle, centerOffset, scale, SpriteEffects.None, 0);
+                           sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(0, yOffset) + offset, new Color(Color.Black, 127), angle, centerOffset, scale, SpriteEffects.None, 0);
                    }
                    if (drawShadow)
                    {
-                       sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(0, yOffset), new Color(Color.White, (byte)(127)), angle, centerOffset, scale, SpriteEffects.None, 0);
+                       sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(0, yOffset), new Color(Color.White, 127), angle, centerOffset, scale, SpriteEffects.None, 0);
                    }
                    else
                        sb.DrawString(font, text, position * new Vector2(width, height) + new Vector2(0, yOffset), Color.Black, angle, centerOffset, scale, SpriteEffects.None, 0);
