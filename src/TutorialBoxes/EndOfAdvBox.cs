@@ -28,7 +28,7 @@ namespace ArcaneBrawlers.TutorialBoxes
                 {
                     // The tutorial is deactivated before the menu is activated.
                     tut.isActive = false;
-                    GameStateManager.ActivateMenu(this, new BSargs("mainmenu"));
+                    GameStateManager.ActivateMenu(this, new ActionArgs("mainmenu"));
                 }
             }
 

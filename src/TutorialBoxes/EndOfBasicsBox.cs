@@ -31,7 +31,7 @@ namespace ArcaneBrawlers.TutorialBoxes
                     // The tutorial is turned off before the menu switch so it does not keep
                     // running behind the main menu.
                     tut.isActive = false;
-                    GameStateManager.ActivateMenu( this, new BSargs( "mainmenu" ) );
+                    GameStateManager.ActivateMenu( this, new ActionArgs( "mainmenu" ) );
                 }
             }
             count++;

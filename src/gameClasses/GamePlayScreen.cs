@@ -363,7 +363,7 @@ namespace ArcaneBrawlers.gameClasses
                             Console.WriteLine("Mage: " + ((Mage)e).Index + " made: " + ((Mage)e).spellHits + " hits");
                         }
                     }
-                    GameStateManager.ActivateMenu(this, new BSargs("pause"));
+                    GameStateManager.ActivateMenu(this, new ActionArgs("pause"));
                     return;
                 }
 
@@ -375,9 +375,9 @@ namespace ArcaneBrawlers.gameClasses
                     wasGameOver = true;
                     TransState = TransitionState.Out;
                     if(teams == null)
-                        GameStateManager.ActivateMenu(this, new BSargs("win"));
+                        GameStateManager.ActivateMenu(this, new ActionArgs("win"));
                     else
-                        GameStateManager.ActivateMenu(this, new BSargs("teamWin"));
+                        GameStateManager.ActivateMenu(this, new ActionArgs("teamWin"));
                     GameStateManager.pauseAllSounds();
                     soundFX.endMusicPlay();
                     for (int i = 0; i < 4; i++)

@@ -134,7 +134,7 @@ namespace ArcaneBrawlers.gameClasses
                     if (cgps.Buttons.Start == ButtonState.Pressed)
                     {
                         IsActive = false;
-                        GameStateManager.ActivateMenu(this, new BSargs("game")); //back to the game
+                        GameStateManager.ActivateMenu(this, new ActionArgs("game")); //back to the game
                         soundFX.endMusicStop();
                         soundFX.menuMusicStop();
                         return;
@@ -142,7 +142,7 @@ namespace ArcaneBrawlers.gameClasses
                     if (cgps.Buttons.Back == ButtonState.Pressed)
                     {
                         IsActive = false;
-                        GameStateManager.ActivateMenu(this, new BSargs("mainmenu"));
+                        GameStateManager.ActivateMenu(this, new ActionArgs("mainmenu"));
                         // The pad that pressed Back becomes the controlling player for the main
                         // menu.
                         GameStateManager.controllingPlayer = (PlayerIndex)i;

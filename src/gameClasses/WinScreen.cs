@@ -152,11 +152,11 @@ namespace ArcaneBrawlers.gameClasses
                         // Rematch returns to whichever game mode started this screen, based on
                         // singlePlayer.
                         if (singlePlayer == null)
-                            GameStateManager.ActivateMenu(this, new BSargs(
+                            GameStateManager.ActivateMenu(this, new ActionArgs(
                             "game"));
                         else
                         {
-                            GameStateManager.ActivateMenu(this, new BSargs(
+                            GameStateManager.ActivateMenu(this, new ActionArgs(
                             "spgame"));
                         }
                         soundFX.endMusicStop();
@@ -169,7 +169,7 @@ namespace ArcaneBrawlers.gameClasses
                         // singlePlayer is cleared before leaving so the next screen built does not
                         // inherit single-player mode.
                         singlePlayer = null;
-                        GameStateManager.ActivateMenu(this, new BSargs("mainmenu"));
+                        GameStateManager.ActivateMenu(this, new ActionArgs("mainmenu"));
                         // The pad that pressed Back becomes the controlling player for the menus.
                         GameStateManager.controllingPlayer = (PlayerIndex)i;
                         soundFX.endMusicStop();

@@ -196,8 +196,8 @@ namespace ArcaneBrawlers.menuClasses
             tItem.actionTitle = "mainmenu";
             // Order matters: the title closes first, then ActivateMenu moves to "mainmenu" through
             // the item's actionTitle.
-            tItem.assignAction(new EventHandler<BSargs>(t.Close));
-            tItem.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            tItem.assignAction(new EventHandler<ActionArgs>(t.Close));
+            tItem.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             t.addItem(tItem);
 
             screens.Add(t);
@@ -217,46 +217,46 @@ namespace ArcaneBrawlers.menuClasses
             mi.actionTitle = "NumOfBots";
             // The difficulty must be stored before ActivateMenu runs, because the bots screen
             // reached next starts the match with it.
-            mi.assignAction(new EventHandler<BSargs>(setEasyDifficulty));
-            mi.assignAction(new EventHandler<BSargs>(difficultyScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(setEasyDifficulty));
+            mi.assignAction(new EventHandler<ActionArgs>(difficultyScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             difficultyScreen.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Medium", new Vector2(0.5f, 0.5f), true, menuItem.behavior.grow);
             mi.actionTitle = "NumOfBots";
-            mi.assignAction(new EventHandler<BSargs>(setMediumDifficulty));
-            mi.assignAction(new EventHandler<BSargs>(difficultyScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(setMediumDifficulty));
+            mi.assignAction(new EventHandler<ActionArgs>(difficultyScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             difficultyScreen.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Hard", new Vector2(0.5f, 0.65f), true, menuItem.behavior.grow);
             mi.actionTitle = "NumOfBots";
-            mi.assignAction(new EventHandler<BSargs>(setHardDifficulty));
-            mi.assignAction(new EventHandler<BSargs>(difficultyScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(setHardDifficulty));
+            mi.assignAction(new EventHandler<ActionArgs>(difficultyScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             difficultyScreen.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.5f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "gamemode";
-            mi.assignAction(new EventHandler<BSargs>(difficultyScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(difficultyScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             difficultyScreen.addItem(mi);
 
 
             screens.Add(difficultyScreen);
         }
 
-        public static void setEasyDifficulty(object sender, BSargs e)
+        public static void setEasyDifficulty(object sender, ActionArgs e)
         {
             difficulty = SinglePlayerDifficulty.Easy;
         }
 
-        public static void setMediumDifficulty(object sender, BSargs e)
+        public static void setMediumDifficulty(object sender, ActionArgs e)
         {
             difficulty = SinglePlayerDifficulty.Medium;
         }
 
-        public static void setHardDifficulty(object sender, BSargs e)
+        public static void setHardDifficulty(object sender, ActionArgs e)
         {
             difficulty = SinglePlayerDifficulty.Hard;
         }
@@ -275,26 +275,26 @@ namespace ArcaneBrawlers.menuClasses
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Practice", new Vector2(0.5f, 0.35f), true, menuItem.behavior.grow);
             mi.actionTitle = "singlePlayer";
-            mi.assignAction(new EventHandler<BSargs>(gameModeScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(gameModeScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             gameModeScreen.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item"), font, "Free For All", new Vector2(0.5f, 0.5f), true, menuItem.behavior.grow);
             mi.actionTitle = "join";
-            mi.assignAction(new EventHandler<BSargs>(gameModeScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(gameModeScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             gameModeScreen.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Brawl", new Vector2(0.5f, 0.65f), true, menuItem.behavior.grow);
             mi.actionTitle = "teamSelection";
-            mi.assignAction(new EventHandler<BSargs>(gameModeScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(gameModeScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             gameModeScreen.addItem(mi);
             
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.5f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "mainmenu";
-            mi.assignAction(new EventHandler<BSargs>(gameModeScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(gameModeScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             gameModeScreen.addItem(mi);
 
             screens.Add(gameModeScreen);
@@ -312,34 +312,34 @@ namespace ArcaneBrawlers.menuClasses
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Play", new Vector2(0.25f, 0.2f), true, menuItem.behavior.grow);
             mi.actionTitle = "gamemode";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Tutorial", new Vector2(0.25f, 0.35f), true, menuItem.behavior.grow);
             mi.actionTitle = "tutorialSelection";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Help", new Vector2(0.25f, 0.5f), true, menuItem.behavior.grow);
             mi.actionTitle = "Help";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Options", new Vector2(0.25f, 0.65f), true, menuItem.behavior.grow);
             mi.actionTitle = "Options";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Exit", new Vector2(0.25f, 0.8f), true, menuItem.behavior.grow);
             // "exit" matches no screen title. ActivateMenu only sets isExiting, and the game
             // closes on the next Update.
             mi.actionTitle = "exit";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             screens.Add(ms);
@@ -357,20 +357,20 @@ namespace ArcaneBrawlers.menuClasses
            
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Basic", new Vector2(0.5f, 0.4f), true, menuItem.behavior.grow);
             mi.actionTitle = "basicTutorial";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Advanced", new Vector2(0.5f, 0.6f), true, menuItem.behavior.grow);
             mi.actionTitle = "advTutorial";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.5f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "mainmenu";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             screens.Add(ms);
@@ -389,26 +389,26 @@ namespace ArcaneBrawlers.menuClasses
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "One", new Vector2(0.5f, 0.35f), true, menuItem.behavior.grow);
             mi.actionTitle = "onespgame";
-            mi.assignAction(new EventHandler<BSargs>(numOfBotsScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(numOfBotsScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             numOfBotsScreen.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Two", new Vector2(0.5f, 0.5f), true, menuItem.behavior.grow);
             mi.actionTitle = "twospgame";
-            mi.assignAction(new EventHandler<BSargs>(numOfBotsScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(numOfBotsScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             numOfBotsScreen.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Three", new Vector2(0.5f, 0.65f), true, menuItem.behavior.grow);
             mi.actionTitle = "threespgame";
-            mi.assignAction(new EventHandler<BSargs>(numOfBotsScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(numOfBotsScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             numOfBotsScreen.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.5f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "singlePlayer";
-            mi.assignAction(new EventHandler<BSargs>(numOfBotsScreen.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(numOfBotsScreen.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             numOfBotsScreen.addItem(mi);
 
 
@@ -429,20 +429,20 @@ namespace ArcaneBrawlers.menuClasses
             // Both help menus share the one "spellList" screen. ActivateMenu sets where it returns
             // to.
             mi.actionTitle = "spellList";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Controls", new Vector2(0.5f, 0.6f), true, menuItem.behavior.grow);
             mi.actionTitle = "PauseControls";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.5f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "pause";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             screens.Add(ms);
@@ -459,20 +459,20 @@ namespace ArcaneBrawlers.menuClasses
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Spell List", new Vector2(0.5f, 0.4f), true, menuItem.behavior.grow);
             mi.actionTitle = "spellList";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Controls", new Vector2(0.5f, 0.6f), true, menuItem.behavior.grow);
             mi.actionTitle = "Controls";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.5f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "mainmenu";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             screens.Add(ms);
@@ -488,8 +488,8 @@ namespace ArcaneBrawlers.menuClasses
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.15f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "PauseHelp";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
 
@@ -515,8 +515,8 @@ namespace ArcaneBrawlers.menuClasses
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.15f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "Help";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
 
@@ -553,27 +553,27 @@ namespace ArcaneBrawlers.menuClasses
             // the handler assigned first.
             menuItem vib = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "On", new Vector2(0.7f, 0.25f), true, menuItem.behavior.growSmall);
             vib.actionTitle = "ChangeVib";
-            vib.assignAction(new EventHandler<BSargs>(switchVib));
-            vib.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            vib.assignAction(new EventHandler<ActionArgs>(switchVib));
+            vib.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(vib);
 
             // The label text is taken from the volume when the screen is built.
             menuItem sfx = new menuItem(content.Load<Texture2D>("UI/volumeItem"), tutFont, ""+ sfxVol, new Vector2(0.7f, 0.4f), true, menuItem.behavior.growSmall);
             sfx.actionTitle = "SoundFX";
-            sfx.assignAction(new EventHandler<BSargs>(volUp));
-            sfx.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            sfx.assignAction(new EventHandler<ActionArgs>(volUp));
+            sfx.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(sfx);
 
             menuItem mus = new menuItem(content.Load<Texture2D>("UI/volumeItem"), tutFont, ""+ mVol, new Vector2(0.7f, 0.55f), true, menuItem.behavior.growSmall);
             mus.actionTitle = "MusicVol";
-            mus.assignAction(new EventHandler<BSargs>(mvolUp));
-            mus.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mus.assignAction(new EventHandler<ActionArgs>(mvolUp));
+            mus.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mus);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.25f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "mainmenu";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             screens.Add(ms);
@@ -774,26 +774,26 @@ namespace ArcaneBrawlers.menuClasses
 
             menuItem vib = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "On", new Vector2(0.7f, 0.25f), true, menuItem.behavior.growSmall);
             vib.actionTitle = "ChangeVib";
-            vib.assignAction(new EventHandler<BSargs>(switchVib));
-            vib.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            vib.assignAction(new EventHandler<ActionArgs>(switchVib));
+            vib.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(vib);
 
             menuItem sfx = new menuItem(content.Load<Texture2D>("UI/volumeItem"), tutFont, "" + sfxVol, new Vector2(0.7f, 0.4f), true, menuItem.behavior.growSmall);
             sfx.actionTitle = "SoundFX";
-            sfx.assignAction(new EventHandler<BSargs>(volUp));
-            sfx.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            sfx.assignAction(new EventHandler<ActionArgs>(volUp));
+            sfx.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(sfx);
 
             menuItem mus = new menuItem(content.Load<Texture2D>("UI/volumeItem"), tutFont, "" + mVol, new Vector2(0.7f, 0.55f), true, menuItem.behavior.growSmall);
             mus.actionTitle = "MusicVol";
-            mus.assignAction(new EventHandler<BSargs>(mvolUp));
-            mus.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mus.assignAction(new EventHandler<ActionArgs>(mvolUp));
+            mus.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mus);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Back", new Vector2(0.25f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "pause";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             screens.Add(ms);
@@ -811,28 +811,28 @@ namespace ArcaneBrawlers.menuClasses
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Resume", new Vector2(0.25f, 0.2f), true, menuItem.behavior.grow);
             mi.actionTitle = "game";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Help", new Vector2(0.25f, 0.4f), true, menuItem.behavior.grow);
             mi.actionTitle = "PauseHelp";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Options", new Vector2(0.25f, 0.6f), true, menuItem.behavior.grow);
             mi.actionTitle = "PauseOptions";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
             // Quit goes to "mainmenu". The general "mainmenu" branch in ActivateMenu removes the
             // match screens and restarts the menu music.
             mi = new menuItem(content.Load<Texture2D>("UI/item_background"), font, "Quit", new Vector2(0.25f, 0.8f), true, menuItem.behavior.grow);
             mi.actionTitle = "mainmenu";
-            mi.assignAction(new EventHandler<BSargs>(ms.Close));
-            mi.assignAction(new EventHandler<BSargs>(ActivateMenu));
+            mi.assignAction(new EventHandler<ActionArgs>(ms.Close));
+            mi.assignAction(new EventHandler<ActionArgs>(ActivateMenu));
             ms.addItem(mi);
 
 
@@ -843,7 +843,7 @@ namespace ArcaneBrawlers.menuClasses
         {
             base.Initialize();
         }
-        public static void switchVib(Object sender, BSargs e)
+        public static void switchVib(Object sender, ActionArgs e)
         {
             if (vibration == false)
                 vibration = true;
@@ -854,23 +854,23 @@ namespace ArcaneBrawlers.menuClasses
         /// Raises by 10 only while below 100. From 90 it reaches 100, and at 100 it stays. Nothing
         /// here lowers it.
         /// </summary>
-        public static void volUp(Object sender, BSargs e)
+        public static void volUp(Object sender, ActionArgs e)
         {
             if (sfxVol < 100)
                 sfxVol += 10;
         }
-        public static void mvolUp(Object sender, BSargs e)
+        public static void mvolUp(Object sender, ActionArgs e)
         {
             if (mVol < 100)
                 mVol += 10;
         }
         /// <summary>
-        /// Central handler for every menu item, screen and tutorial event. e.BullShit holds the
+        /// Central handler for every menu item, screen and tutorial event. e.ActionTitle holds the
         /// title of the screen to show next. The branches run in order and several can fire for one
         /// event: first the cleanup and match setup, then the last loop sets the target screen's
         /// state to In.
         /// </summary>
-        public static void ActivateMenu(Object sender, BSargs e)
+        public static void ActivateMenu(Object sender, ActionArgs e)
         {
             if (sender is gameScreen)
             {
@@ -878,7 +878,7 @@ namespace ArcaneBrawlers.menuClasses
 
                 // Leaving a finished match: drop the match and win screens, then the loading
                 // screen, so the next match gets a new one.
-                if ((gs.title == "win" || gs.title == "teamWin") && e.BullShit == "mainmenu")
+                if ((gs.title == "win" || gs.title == "teamWin") && e.ActionTitle == "mainmenu")
                 {
                     for (int i = 0; i < screens.Count; i++)
                     {
@@ -910,7 +910,7 @@ namespace ArcaneBrawlers.menuClasses
 
                 // Practice match started by a screen rather than a menu item. Old match screens
                 // are cleared before the new match is built with the stored difficulty.
-                if (e.BullShit == "onespgame") // single player game
+                if (e.ActionTitle == "onespgame") // single player game
                 {
                     for (int i = 0; i < screens.Count; i++)
                     {
@@ -928,7 +928,7 @@ namespace ArcaneBrawlers.menuClasses
                     
                 }
 
-                if (e.BullShit == "twospgame") // single player game
+                if (e.ActionTitle == "twospgame") // single player game
                 {
                     for (int i = 0; i < screens.Count; i++)
                     {
@@ -945,7 +945,7 @@ namespace ArcaneBrawlers.menuClasses
                     createGamePlayScreen(difficulty, 2);
                 }
 
-                if (e.BullShit == "threespgame") // single player game
+                if (e.ActionTitle == "threespgame") // single player game
                 {
                     for (int i = 0; i < screens.Count; i++)
                     {
@@ -964,7 +964,7 @@ namespace ArcaneBrawlers.menuClasses
 
                 // The match has ended and asks for "win". Only the match screens are removed; the
                 // win screen built beside them stays and is shown.
-                if (gs.title == "game" && (e.BullShit == "win"))
+                if (gs.title == "game" && (e.ActionTitle == "win"))
                 {
                     for (int i = 0; i < screens.Count; i++)
                     {
@@ -981,7 +981,7 @@ namespace ArcaneBrawlers.menuClasses
                 
                 // Team match: menu music stops and the loading screen is removed before the match
                 // screen is built.
-                if (gs.title == "teamSelection" && e.BullShit == "game")  // team game
+                if (gs.title == "teamSelection" && e.ActionTitle == "game")  // team game
                 {
                     soundFX.menuMusicStop();
                     for( int i = 0; i < screens.Count; i++)
@@ -998,7 +998,7 @@ namespace ArcaneBrawlers.menuClasses
 
                 // Starts or restarts a free-for-all or team match from the join screen or a win
                 // screen.
-                if ((gs.title == "join" || gs.title == "win" || gs.title == "teamWin") && (e.BullShit == "game" || e.BullShit == "spgame")) // 2 or more player game
+                if ((gs.title == "join" || gs.title == "win" || gs.title == "teamWin") && (e.ActionTitle == "game" || e.ActionTitle == "spgame")) // 2 or more player game
                 {
                     for (int i = 0; i < screens.Count; i++)
                     {
@@ -1060,7 +1060,7 @@ namespace ArcaneBrawlers.menuClasses
 
                 // The tutorial's end box sends "mainmenu". The match screens are removed, and menu
                 // music is started while the battle music is paused.
-                if (tb.title == "end" && e.BullShit == "mainmenu")
+                if (tb.title == "end" && e.ActionTitle == "mainmenu")
                 {
                     //go back to main menu
                     for (int i = 0; i < screens.Count; i++)
@@ -1087,7 +1087,7 @@ namespace ArcaneBrawlers.menuClasses
                 // Same cleanup for a finished tutorial, but only the battle music is paused here.
                 // The "mainmenu" branch further down restarts the menu music if it removed a match
                 // screen.
-                if (t.isDone && e.BullShit == "mainmenu")
+                if (t.isDone && e.ActionTitle == "mainmenu")
                 {
                     //go back to main menu
                     for (int i = 0; i < screens.Count; i++)
@@ -1140,7 +1140,7 @@ namespace ArcaneBrawlers.menuClasses
 
                 // Same practice-match start as the screen branch above, here when a bots menu item
                 // sends the event.
-                if (e.BullShit == "onespgame") // single player game
+                if (e.ActionTitle == "onespgame") // single player game
                 {
                     for (int i = 0; i < screens.Count; i++)
                     {
@@ -1157,7 +1157,7 @@ namespace ArcaneBrawlers.menuClasses
 
                 }
 
-                if (e.BullShit == "twospgame") // single player game
+                if (e.ActionTitle == "twospgame") // single player game
                 {
                     for (int i = 0; i < screens.Count; i++)
                     {
@@ -1173,7 +1173,7 @@ namespace ArcaneBrawlers.menuClasses
                     createGamePlayScreen(difficulty, 2);
                 }
 
-                if (e.BullShit == "threespgame") // single player game
+                if (e.ActionTitle == "threespgame") // single player game
                 {
                     for (int i = 0; i < screens.Count; i++)
                     {
@@ -1231,7 +1231,7 @@ namespace ArcaneBrawlers.menuClasses
 
             // The join screen is reset each time it is opened, so players from a past match are
             // not kept.
-            if (e.BullShit == "join")
+            if (e.ActionTitle == "join")
             {
                 JoinScreen js = null;
                 foreach (var screen in screens)
@@ -1247,7 +1247,7 @@ namespace ArcaneBrawlers.menuClasses
             // Any return to the main menu clears every match, tutorial and win screen. It also
             // clears the practice marker, so a later free-for-all restart is not taken for
             // practice.
-            if (e.BullShit == "mainmenu")
+            if (e.ActionTitle == "mainmenu")
             {
                 for (int i = 0; i < screens.Count; i++)
                 {
@@ -1267,7 +1267,7 @@ namespace ArcaneBrawlers.menuClasses
 
             // The team selection screen is reset each time it is opened, so teams from a past
             // match are not kept.
-            if (e.BullShit == "teamSelection")
+            if (e.ActionTitle == "teamSelection")
             {
                 foreach (gameScreen gs in screens)
                 {
@@ -1280,7 +1280,7 @@ namespace ArcaneBrawlers.menuClasses
             //turns on all activation and transition flags
             for (int i = 0; i != screens.Count; ++i)
             {
-                if (screens[i].title == e.BullShit)
+                if (screens[i].title == e.ActionTitle)
                 {
                     screens[i].TransState = TransitionState.In;
                 }

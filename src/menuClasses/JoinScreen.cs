@@ -114,8 +114,8 @@ namespace ArcaneBrawlers.menuClasses
 
                     if (ks.IsKeyDown(Keys.Space))
                     {
-                        GameStateManager.ActivateMenu(this, new BSargs("game"));
-                        Close(this, new BSargs("join"));
+                        GameStateManager.ActivateMenu(this, new ActionArgs("game"));
+                        Close(this, new ActionArgs("join"));
                         soundFX.menuMusicStop();
                     }
 
@@ -149,15 +149,15 @@ namespace ArcaneBrawlers.menuClasses
                             // join before Start works.
                             if (players_joined >= 2)
                             {
-                                GameStateManager.ActivateMenu(this, new BSargs("game"));
-                                Close(this, new BSargs("join"));
+                                GameStateManager.ActivateMenu(this, new ActionArgs("game"));
+                                Close(this, new ActionArgs("join"));
                                 soundFX.menuMusicStop();
                             }
                         }
                         if (g.IsButtonDown(Buttons.B))
                         {
-                            GameStateManager.ActivateMenu(this, new BSargs("gamemode"));
-                            Close(this, new BSargs("join"));
+                            GameStateManager.ActivateMenu(this, new ActionArgs("gamemode"));
+                            Close(this, new ActionArgs("join"));
                             // Resetting after closing clears slots so a later return starts with
                             // no one joined.
                             reset();

@@ -92,8 +92,8 @@ namespace ArcaneBrawlers.menuClasses
                         {
                             if(GamePad.GetState(((PlayerIndex)o)).Buttons.B.Equals(ButtonState.Pressed)&& title != "mainmenu")
                             {
-                                GameStateManager.ActivateMenu(this, new BSargs(owner));
-                                Close(this, new BSargs(title));
+                                GameStateManager.ActivateMenu(this, new ActionArgs(owner));
+                                Close(this, new ActionArgs(title));
                             }
                             
 

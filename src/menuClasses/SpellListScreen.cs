@@ -332,8 +332,8 @@ namespace ArcaneBrawlers.menuClasses
                 {
                     if (activeBox == null)
                     {
-                        GameStateManager.ActivateMenu(this, new BSargs(returnName));
-                        Close(this, new BSargs("spellList"));
+                        GameStateManager.ActivateMenu(this, new ActionArgs(returnName));
+                        Close(this, new ActionArgs("spellList"));
                         // Stops checking the other pads so the menu is only activated once.
                         break;
                     }

@@ -93,8 +93,8 @@ namespace ArcaneBrawlers.menuClasses
                 GamePadState current = GamePad.GetState((PlayerIndex)i);
                 if (current.IsButtonDown(Buttons.B))
                 {
-                    GameStateManager.ActivateMenu(this, new BSargs("gamemode"));
-                    this.Close(this, new BSargs("teamSelection"));
+                    GameStateManager.ActivateMenu(this, new ActionArgs("gamemode"));
+                    this.Close(this, new ActionArgs("teamSelection"));
                     // Returns at once so the other pads cannot also trigger a switch in the same
                     // frame.
                     return;
@@ -106,8 +106,8 @@ namespace ArcaneBrawlers.menuClasses
                     // frame until the choices are valid.
                     if(teamsSet)
                     {
-                        GameStateManager.ActivateMenu(this, new BSargs("game"));
-                        this.Close(this, new BSargs("teamSelection"));
+                        GameStateManager.ActivateMenu(this, new ActionArgs("game"));
+                        this.Close(this, new ActionArgs("teamSelection"));
                         return;
                     }
 

@@ -145,7 +145,7 @@ namespace ArcaneBrawlers.menuClasses
                     {
                         isDone = true;
                         isActive = false;
-                        GameStateManager.ActivateMenu(this, new BSargs("mainmenu"));
+                        GameStateManager.ActivateMenu(this, new ActionArgs("mainmenu"));
                     }
 
                     wasBPushed = bPushed;

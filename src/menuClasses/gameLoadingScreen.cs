@@ -99,7 +99,7 @@ namespace ArcaneBrawlers.menuClasses
                     createdTitleScreen = true;
                 }
                 This.TransState = TransitionState.Out;
-                This.Close(This, new BSargs("loading"));
+                This.Close(This, new ActionArgs("loading"));
                 This.IsActive = false;
             }
 

@@ -69,7 +69,7 @@ namespace ArcaneBrawlers.menuClasses
         /// Has the signature of an event handler so it can be hooked to menu events; it only starts
         /// the transition out.
         /// </summary>
-        public void Close(object sender, BSargs e)
+        public void Close(object sender, ActionArgs e)
         {
             TransState = TransitionState.Out;
         }

@@ -30,7 +30,7 @@ namespace ArcaneBrawlers.menuClasses
 
         behavior selectionBehavior;
 
-        event EventHandler<BSargs> action;
+        event EventHandler<ActionArgs> action;
         public bool selectable, selected, drawShadow;
 
         public menuItem(SpriteFont Font, string Text, Vector2 Position, bool Selectable, behavior Behavior)
@@ -81,13 +81,13 @@ namespace ArcaneBrawlers.menuClasses
         }
 
         //adds actions to the menu so it moves from one screen to another
-        public void assignAction(EventHandler<BSargs> args) { this.action += args; }
+        public void assignAction(EventHandler<ActionArgs> args) { this.action += args; }
 
         /// <summary>
         /// actionTitle travels in the event args and tells the handler which screen to go to; with
         /// no handler assigned, selecting does nothing.
         /// </summary>
-        public void selectEntry() { if (action != null) this.action(this, new BSargs(actionTitle)); }
+        public void selectEntry() { if (action != null) this.action(this, new ActionArgs(actionTitle)); }
 
         public void update(GameTime gameTime)
         {
@@ -203,15 +203,15 @@ namespace ArcaneBrawlers.menuClasses
         }
     }
 
-    public class BSargs : EventArgs
+    public class ActionArgs : EventArgs
     {
-        string bullShit;
+        string actionTitle;
 
-        public BSargs(string bullShit)
+        public ActionArgs(string actionTitle)
         {
-            this.bullShit = bullShit;
+            this.actionTitle = actionTitle;
         }
 
-        public string BullShit { get { return bullShit; } }
+        public string ActionTitle { get { return actionTitle; } }
     }
 }

@@ -48,7 +48,7 @@ namespace ArcaneBrawlers.Tests
             Assert.Same(WinScreen.singlePlayer, GameFixture.Field(win, "winner"));
 
             // Start on the win screen: the same practice match again.
-            game.Run(() => GameStateManager.ActivateMenu(win, new BSargs("spgame")));
+            game.Run(() => GameStateManager.ActivateMenu(win, new ActionArgs("spgame")));
             StartedMatch();
             Assert.Equal(2, EntityManager.Mages.OfType<MageBot>().Count());
 
@@ -56,7 +56,7 @@ namespace ArcaneBrawlers.Tests
             Kill(EntityManager.Mages.Where(m => !(m is MageBot)));
             win = (WinScreen)WinScreenShown("win");
             Assert.Null(GameFixture.Field(win, "winner"));
-            game.Run(() => { WinScreen.singlePlayer = null; GameStateManager.ActivateMenu(win, new BSargs("mainmenu")); });
+            game.Run(() => { WinScreen.singlePlayer = null; GameStateManager.ActivateMenu(win, new ActionArgs("mainmenu")); });
             Assert.Null(game.Screen("win"));
             Assert.NotEqual(TransitionState.OffScreen, game.Screen("mainmenu").TransState);
         }
@@ -73,7 +73,7 @@ namespace ArcaneBrawlers.Tests
                 join.join(PlayerIndex.One);
                 join.join(PlayerIndex.Three);
                 Assert.Equal(2, join.players_joined);
-                GameStateManager.ActivateMenu(join, new BSargs("game"));
+                GameStateManager.ActivateMenu(join, new ActionArgs("game"));
             });
             var match = StartedMatch();
             Assert.Equal(new[] { PlayerIndex.One, PlayerIndex.Three }, EntityManager.Mages.Select(m => m.Index).ToArray());
@@ -82,10 +82,10 @@ namespace ArcaneBrawlers.Tests
             var win = (WinScreen)WinScreenShown("win");
             Assert.Equal(PlayerIndex.Three, ((Mage)GameFixture.Field(win, "winner")).Index);
 
-            game.Run(() => GameStateManager.ActivateMenu(win, new BSargs("game")));
+            game.Run(() => GameStateManager.ActivateMenu(win, new ActionArgs("game")));
             StartedMatch();
             Assert.Equal(2, EntityManager.Mages.Count);
-            game.Run(() => GameStateManager.ActivateMenu(game.Screen("game"), new BSargs("mainmenu")));
+            game.Run(() => GameStateManager.ActivateMenu(game.Screen("game"), new ActionArgs("mainmenu")));
         }
 
         [Fact]
@@ -99,7 +99,7 @@ namespace ArcaneBrawlers.Tests
                 ((TeamSelectionItem)GameFixture.Field(tss, "two")).selection = teamChoice.Red;
                 ((TeamSelectionItem)GameFixture.Field(tss, "three")).selection = teamChoice.Blue;
                 tss.setTeams();
-                GameStateManager.ActivateMenu(tss, new BSargs("game"));
+                GameStateManager.ActivateMenu(tss, new ActionArgs("game"));
             });
             StartedMatch();
             Assert.Equal(new[] { 0, 0, 1 }, EntityManager.Mages.Select(m => m.teamNum).ToArray());
@@ -107,7 +107,7 @@ namespace ArcaneBrawlers.Tests
             Kill(EntityManager.Mages.Where(m => m.teamNum == 1));
             var win = (TeamWinScreen)WinScreenShown("teamWin");
             Assert.Equal("Team Red", GameFixture.Field(win, "winner"));
-            game.Run(() => GameStateManager.ActivateMenu(win, new BSargs("mainmenu")));
+            game.Run(() => GameStateManager.ActivateMenu(win, new ActionArgs("mainmenu")));
         }
 
         [Fact]
@@ -137,7 +137,7 @@ namespace ArcaneBrawlers.Tests
                 game.Frames(20);
             }
             Assert.NotNull(game.Screen("game"));
-            game.Run(() => GameStateManager.ActivateMenu(game.Screen("game"), new BSargs("mainmenu")));
+            game.Run(() => GameStateManager.ActivateMenu(game.Screen("game"), new ActionArgs("mainmenu")));
         }
 
         [Fact]

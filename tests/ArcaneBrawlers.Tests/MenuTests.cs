@@ -39,7 +39,7 @@ namespace ArcaneBrawlers.Tests
             game.WaitFor(() => active.Value.Completed, 60);
 
             // Back, as the tutorial sends it: the match goes and the main menu comes.
-            game.Run(() => { tut.isDone = true; tut.isActive = false; GameStateManager.ActivateMenu(tut, new BSargs("mainmenu")); });
+            game.Run(() => { tut.isDone = true; tut.isActive = false; GameStateManager.ActivateMenu(tut, new ActionArgs("mainmenu")); });
             Assert.Null(game.Screen("game"));
             Assert.NotEqual(TransitionState.OffScreen, game.Screen("mainmenu").TransState);
         }
@@ -53,7 +53,7 @@ namespace ArcaneBrawlers.Tests
                 "HotKeySpellBox", "DPadBox", "DPadRightBox", "EndOfAdvBox" }, Boxes(tut));
             TutorialBox end = ((LinkedList<TutorialBox>)GameFixture.Field(tut, "list")).Last();
             Assert.Equal("end", end.title);
-            game.Run(() => GameStateManager.ActivateMenu(end, new BSargs("mainmenu")));
+            game.Run(() => GameStateManager.ActivateMenu(end, new ActionArgs("mainmenu")));
             Assert.Null(game.Screen("game"));
         }
 
